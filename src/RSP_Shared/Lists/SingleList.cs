@@ -1,0 +1,20 @@
+/*
+ * Declares enums for station status, stream URL type and preferred quality, plus a struct that
+ * pairs a station URL with its type.
+ */
+namespace RSP_Shared.Lists
+{
+    public enum eStationStatus {OrignalHidden, Orginal, UnOriginal, TempStation}
+    public enum eStationURLType { ERROR, WinAmp, WindowsMediaPlayer }
+
+    public struct stStationURL
+    {
+        public eStationURLType URLType;
+        public string URL;
+    }
+
+    public enum ePrefedStationQuality {Low, Medium, High };
+
+  
+
+}
