@@ -440,7 +440,7 @@ namespace DataTransfer.Server
 
                     if (MaxWaitCount != NewMsgSize)
                     {
-                        DTServer.FireOnError(gClientID, Constants.eErrorDetails.MaxWaitTimeExceeded, "Sent " + MaxWaitCount + " of " + NewMsgSize);
+                        DTServer.FireOnError(gClientID, Constants.eErrorDetails.ClientToSlow, "Sent " + MaxWaitCount + " of " + NewMsgSize);
                         return;
                     }
 

@@ -135,28 +135,28 @@ namespace SolreRen.GlobalHotKeys
                 int ModifiersCR = (int)valueStruct.Modifier;
 
                 // ALT
-                if ((ModifiersCR & (int)Constants.eKeyModifiers.MOD_ALT) != 0)
+                if ((ModifiersCR & (int)Constants.eKeyModifiers.Alt) != 0)
                 {
                     cbAlt.Checked = true;
                 }
                 else cbAlt.Checked = false;
 
                 // CTRL
-                if ((ModifiersCR & (int)Constants.eKeyModifiers.MOD_CONTROL) != 0)
+                if ((ModifiersCR & (int)Constants.eKeyModifiers.Control) != 0)
                 {
                     cbCTRL.Checked = true;
                 }
                 else cbCTRL.Checked = false;
                 
                 //SHIFT
-                if((ModifiersCR & (int)Constants.eKeyModifiers.MOD_SHIFT) != 0)
+                if((ModifiersCR & (int)Constants.eKeyModifiers.Shift) != 0)
                 {
                     cbShit.Checked = true;
                 }
                 else cbShit.Checked = false;
 
                 //WIN
-                if((ModifiersCR & (int)Constants.eKeyModifiers.MOD_WIN) != 0)
+                if((ModifiersCR & (int)Constants.eKeyModifiers.Windows) != 0)
                 {
                     cbWin.Checked = true;
                 }
