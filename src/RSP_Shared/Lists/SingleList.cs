@@ -15,6 +15,23 @@ namespace RSP_Shared.Lists
 
     public enum ePrefedStationQuality {Low, Medium, High };
 
+    public struct stRadioStation
+    {
+        public string StationName;
+        public stStationURL StationUrlHigh;
+        public stStationURL StationUrlMedium;
+        public stStationURL StationUrlLow;
+        public string StationHomePage;
+        public ulong Usage;
+        public System.TimeSpan TotalPlayTime;
+        public eStationStatus StationStatus;
+        public string Folder;
+        /// <summary>
+        /// Indexes into the TagsList
+        /// </summary>
+        public System.Collections.Generic.List<short> Tags;
+    }
+
   
 
 }

@@ -64,6 +64,15 @@ namespace RSP_Shared.WMPlayer
 		public event WMPPlayerStatus eventWMPlayerStatusChanged;
 		#endregion
 		#region Constructors
+		public WMPWrapper()
+		{
+			//PlayStation and the playlist callback Invoke on this control from other threads
+			CreateHandle();
+			gRandom = new Random();
+			gWinMediaPlayer = new WindowsMediaPlayer();
+			gWinMediaPlayer.PlayStateChange += new _WMPOCXEvents_PlayStateChangeEventHandler(WinMediaPlayer_PlayStateChange);
+			gWinMediaPlayer.Buffering += new _WMPOCXEvents_BufferingEventHandler(g_WinMediaPlayer_Buffering);
+		}
 		#endregion
 		#region Properties
 		public ePrefedStationQuality PreferedStreamQuality
