@@ -6,7 +6,7 @@ export MONO_IOMAP=all
 dotnet build RadioStreamPlayer.slnx -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-export XDG_DATA_HOME=$(mktemp -d)
+export XDG_DATA_HOME=$(mktemp -d) XDG_CONFIG_HOME=$(mktemp -d)
 log=$(mktemp)
 status=0
 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee "$log" || status=$?

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using SolreRen.XMLHelperClasses;
 
 using RSP_Shared.Lists;
 

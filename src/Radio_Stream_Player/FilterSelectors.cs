@@ -7,7 +7,6 @@ using RSP_Shared;
 using RSP_Shared.Lists;
 
 using SolreRen.UtilityClasses;
-using SolreRen.XMLHelperClasses;
 
 namespace Radio_Stream_Player
 {

@@ -4,7 +4,7 @@ using System.Xml;
 using System.IO;
 using System.Collections.Generic;
 using SolreRen.UtilityClasses;
-using SolreRen.GlobalHotKeys.Constants;
+using static SolreRen.GlobalHotKeys.Constants;
 
 using RSP_Shared;
 using RSP_Shared.Lists;

@@ -1121,7 +1121,7 @@ namespace Radio_Stream_Player
                     //Change station to WasRealStation
                     lCurPlayingStation.StationStatus = eStationStatus.UnOriginal;
 
-                    LocalDB.StationList.AddItem(gWMPWrapper.CurrentStation);
+                    LocalDB.StationList.AddItem(lCurPlayingStation);
 
                     BuildRadioStationMenu(false);
 
@@ -1736,10 +1736,10 @@ namespace Radio_Stream_Player
 
             lNewSelectors.ShowDialog();
 
-            BuildRadioStationMenu(false);
-
             LocalDB.AppSettings.FilterContent = lNewSelectors.GetSelectedContentTags();
             LocalDB.AppSettings.FilterLang = lNewSelectors.GetSelectedLanguageTags();
+
+            BuildRadioStationMenu(false);
         }
     }
 }

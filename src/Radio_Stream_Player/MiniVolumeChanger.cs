@@ -5,7 +5,6 @@ using System.Threading;
 using System.Xml.Serialization;
 
 
-using SolreRen.XMLHelperClasses;
 
 namespace Radio_Stream_Player
 {

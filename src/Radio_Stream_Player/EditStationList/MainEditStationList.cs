@@ -587,9 +587,9 @@ namespace Radio_Stream_Player.EditStationList
         private bool CheckStationInformation(ref stRadioStation Station)
         {
             if (string.IsNullOrEmpty(Station.StationName)
-                || (Station.StationUrlHigh.URLType == RSPUtils.eStationURLType.NotURL
-                && Station.StationUrlMedium.URLType == RSPUtils.eStationURLType.NotURL
-                && Station.StationUrlLow.URLType == RSPUtils.eStationURLType.NotURL)
+                || (Station.StationUrlHigh.URLType == eStationURLType.ERROR
+                && Station.StationUrlMedium.URLType == eStationURLType.ERROR
+                && Station.StationUrlLow.URLType == eStationURLType.ERROR)
                 || lbSelectedTags.Items.Count == 0)
             {
                 string Msg = MainWindow.TranSystem.GetTranslation("MissingStationInfoMsg");

@@ -282,7 +282,7 @@ namespace Radio_Stream_Player.EditStationList
                 }
             }
 
-            if (gWebDownloaders[ID].Downloader.DownloadStatus == HttpDownloader.eDownloadStatus.OK)
+            if (gWebDownloaders[ID].Downloader.DownloadStatus == HttpDownloader.eDownloadStatus.SuccesfullDownloaded)
             {
                 byte[] buffer = gWebDownloaders[ID].Downloader.DownloadedContent;
                 if (buffer != null)
