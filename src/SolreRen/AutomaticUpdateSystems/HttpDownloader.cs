@@ -389,6 +389,7 @@ namespace SolreRen.AutomaticUpdateSystems
                 else
                 {
                     // All done, clean up!
+                    WebResponse.Close();
                     if (!gDownloadToMemory)
                     {
                         if (CompleteFileSizeAllocated)
