@@ -4,16 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RadioStreamPlayer.slnx -nologo -v q > /dev/null
-./stubs/hosts.sh
 export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
-logs=${STAND_IN_LOGS:-/tmp/stand-ins}
-mkdir -p "$logs"
-pids=()
-for mode in web crash share; do
-    mono stubs/Servers/bin/Debug/net48/StandInServers.exe $mode > "$logs/$mode.log" 2>&1 &
-    pids+=($!)
-done
-trap 'kill "${pids[@]}" 2> /dev/null' EXIT
+source stubs/start-stand-ins.sh
 program=src/Radio_Stream_Player/bin/Debug/net48/Radio_Stream_Player.exe
 if [ -n "${DISPLAY:-}" ]; then
     mono "$program" "$@"

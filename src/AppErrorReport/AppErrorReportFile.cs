@@ -144,11 +144,11 @@ namespace AppErrorReport
             Random RandomNumber = new Random();
             int RandomNum = RandomNumber.Next(0, 500000);
 
-            RET_Val = DirPath + "\\ErrorReport_" + RandomNum + ".Erf2";
+            RET_Val = DirPath + "\\ErrorReport_" + RandomNum + ".erf2";
             while (File.Exists(RET_Val) == true)
             {
                 RandomNum = RandomNumber.Next(0, 500000);
-                RET_Val = DirPath + "\\ErrorReport_" + RandomNum + ".Erf2";
+                RET_Val = DirPath + "\\ErrorReport_" + RandomNum + ".erf2";
             }
 
             return RET_Val;

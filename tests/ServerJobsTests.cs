@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using AppErrorReport;
+using Radio_Stream_Player.EditStationList;
+using RSP_Shared.Lists;
+using SolreRen.AutomaticUpdateSystems;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The jobs that reach the servers, against the stand-ins, through the program's own classes
+    /// </summary>
+    public class ServerJobsTests
+    {
+        public ServerJobsTests()
+        {
+            StandIns.WaitUntilListening();
+        }
+
+        private static void WaitFor(Func<bool> Condition, int Milliseconds = 20000)
+        {
+            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
+            while (!Condition() && DateTime.Now < End)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(Condition());
+        }
+
+        private static byte[] Download(string Url)
+        {
+            HttpDownloader Downloader = new HttpDownloader();
+            bool Done = false;
+            Downloader.cbOnDoneWorking = ID => Done = true;
+            Downloader.cbOnError = (ID, Error) => Done = true;
+            Downloader.Download(Url);
+            WaitFor(() => Done);
+            Assert.Equal(HttpDownloader.eDownloadStatus.SuccesfullDownloaded, Downloader.DownloadStatus);
+            return Downloader.DownloadedContent;
+        }
+
+        [Fact]
+        public void TheUpdateCheckLeadsToTheStationAndTranslationLists()
+        {
+            WebUpdateCheck Check = new WebUpdateCheck();
+            WebUpdateCheck.UpdateCheckDone Result = WebUpdateCheck.UpdateCheckDone.ErrorCheckForUpdate;
+            bool Done = false;
+            Check.UpdateURLs = new[] { "http://www.vendor.example/AutoUpdateFiles/RadioStreamPlayer_Update_v6.txt" };
+            Check.CurrentVersionNumber = new ExVersion(new Version("6.0.0.0"), false);
+            Check.cbDoneWithCheck = (Status, iCheck) => { Result = Status; Done = true; };
+            Check.StartUpdateCheck();
+            WaitFor(() => Done);
+            Assert.Equal(WebUpdateCheck.UpdateCheckDone.NoUpdates, Result);
+
+            // What ListUpdater does with the answer: the station list merged, the translation list unpacked
+            string ListFile = Path.GetTempFileName();
+            File.WriteAllBytes(ListFile, Download(Check.GetExtraItemString("StationListDownloadUrl").Split('|')[0]));
+            RadioStations Stations = new RadioStations();
+            TagsList Tags = new TagsList();
+            StationExportImporter.stStationListImporter Stats = new StationExportImporter().ReadListFromFile(ListFile, ref Stations, ref Tags);
+            File.Delete(ListFile);
+            Assert.Equal(5, Stats.StationsAdded);
+            Assert.Equal(Stations.Count, Stats.StationsAdded);
+            Assert.True(Stats.TagsAdded > 0);
+
+            using (GZipStream Unzip = new GZipStream(new MemoryStream(Download(Check.GetExtraItemString("TranslationListUrl"))), CompressionMode.Decompress))
+            using (StreamReader Reader = new StreamReader(Unzip))
+            {
+                string Translations = Reader.ReadToEnd();
+                Assert.Contains("ListVersion=" + Check.GetExtraItemString("TranslationListVersion"), Translations);
+                Assert.Contains("[English]", Translations);
+            }
+        }
+
+        [Fact]
+        public void ACrashReportIsSubmittedAndTheOldReportsDeleted()
+        {
+            string AppData = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(AppData);
+            int Kept = Directory.Exists(StandIns.Folder("crash")) ? Directory.GetFiles(StandIns.Folder("crash")).Length : 0;
+            SubmitError Submit = new SubmitError();
+            Submit.HostApplicationDataFolder = AppData;
+            Submit.ApplicationName = "Radio_Stream_Player";
+            Submit.ApplicationVersion = "6.0.0.0";
+            Submit.AddExeception(new InvalidOperationException("test crash"), "from the tests");
+            string Reports = AppData + "\\ErrorReports";
+            Assert.Single(Directory.GetFiles(Reports));
+
+            new SubmitError { HostApplicationDataFolder = AppData, ApplicationName = "Radio_Stream_Player", ApplicationVersion = "6.0.0.0" }.BackgroundCheckForOldFiles();
+            WaitFor(() => Directory.GetFiles(Reports).Length == 0);
+            string Newest = Directory.GetFiles(StandIns.Folder("crash")).OrderBy(File.GetLastWriteTime).Last();
+            Assert.True(Directory.GetFiles(StandIns.Folder("crash")).Length > Kept);
+            Assert.Contains("test crash", File.ReadAllText(Newest));
+        }
+
+        [Fact]
+        public void SharedStationsReachTheServer()
+        {
+            RadioStations Stations = new RadioStations();
+            TagsList Tags = new TagsList();
+            Stations.AddItem(RSP_SharedTests.Station("My shared station", "http://www.vendor.example/Streams/Mine", eStationStatus.UnOriginal));
+            StationSyncer Syncer = new StationSyncer("6.0.0.0", "hash", "Tester", "http://tester.example");
+            StationSyncer.eSyncerStatus Last = StationSyncer.eSyncerStatus.Connecting;
+            Syncer.cbSyncStatus = (Status, Details) => Last = Status;
+            Syncer.StartListSync(ref Stations, ref Tags, StationSyncer.eSyncType.SendFullList);
+            WaitFor(() => Last == StationSyncer.eSyncerStatus.Done || Last == StationSyncer.eSyncerStatus.Error);
+            Assert.Equal(StationSyncer.eSyncerStatus.Done, Last);
+            string Newest = Directory.GetFiles(StandIns.Folder("share")).OrderBy(File.GetLastWriteTime).Last();
+            Assert.Contains("My shared station", File.ReadAllText(Newest));
+        }
+
+        [Fact]
+        public void FindStationsCrawlsTheSiteForPlaylists()
+        {
+            WebSpider Spider = new WebSpider();
+            System.Collections.Generic.List<string> Found = new System.Collections.Generic.List<string>();
+            Spider.cbNewStationFound = Url => { lock (Found) Found.Add(Url); };
+            Spider.UrlsEndingWeAreLookingFor = new string[] { ".asx", ".pls", ".m3u" };
+            Spider.SearchWebsiteForStations("www.vendor.example/Site/");
+            WaitFor(() => { lock (Found) return Found.Count >= 3; });
+            Spider.Dispose();
+            Assert.Contains(Found, Url => Url.EndsWith("SiteRock.pls"));
+            Assert.Contains(Found, Url => Url.EndsWith("SiteJazz.m3u"));
+            Assert.Contains(Found, Url => Url.EndsWith("SitePop.asx"));
+        }
+    }
+}
