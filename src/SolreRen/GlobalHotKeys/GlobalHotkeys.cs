@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace SolreRen.GlobalHotKeys
 {
     /// <summary>
-    /// Registers system wide hot keys on a window of its own and calls the matching callback when one is pressed
+    /// Registers system wide hot keys on a hidden window of its own and calls the matching callback when one is pressed
     /// </summary>
-    public class GlobalHotkeys : NativeWindow, IDisposable
+    public class GlobalHotkeys : Control
     {
         public delegate void NoParms();
 
@@ -25,7 +25,7 @@ namespace SolreRen.GlobalHotKeys
 
         public GlobalHotkeys()
         {
-            CreateHandle(new CreateParams { Caption = "GlobalHotkeys" });
+            CreateHandle();
         }
 
         /// <summary>
@@ -53,14 +53,14 @@ namespace SolreRen.GlobalHotKeys
             base.WndProc(ref m);
         }
 
-        public void Dispose()
+        protected override void Dispose(bool disposing)
         {
             foreach (int ID in gCallbacks.Keys)
             {
                 UnregisterHotKey(Handle, ID);
             }
             gCallbacks.Clear();
-            DestroyHandle();
+            base.Dispose(disposing);
         }
     }
 }
