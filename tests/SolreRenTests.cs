@@ -1,6 +1,8 @@
 using System;
 using System.Threading;
+using System.IO;
 using SolreRen.AutomaticUpdateSystems;
+using SolreRen.Controls;
 using SolreRen.UtilityClasses;
 using Xunit;
 
@@ -74,6 +76,34 @@ namespace Tests
             Assert.False(lStable.IsBeta);
             Assert.True(UtilFunctions.GetExVersionFromString("1.2.3.4 beta").IsBeta);
             Assert.True(new ExVersion("1.2.3.5", false) > lStable);
+        }
+    
+        [Fact]
+        public void TheConsolesTakeTheConsoleOutputAndLogIt()
+        {
+            TextWriter lRealConsole = Console.Out;
+            string lFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            try
+            {
+                RichTextBoxConsole lRich = new RichTextBoxConsole();
+                lRich.ConsoleOverride = true;
+                Console.WriteLine("first line");
+                lRich.AddLine("in red", System.Drawing.Color.Red);
+
+                TextBoxConsole lText = new TextBoxConsole();
+                lText.LogFile = new LogFileWriter(lFolder, "Test");
+                lText.LogToFile = true;
+                lText.ConsoleOverride = true;
+                Console.WriteLine("second line");
+                Assert.Contains("second line", lText.Controls[0].Text);
+                Assert.NotNull(lText.Font);
+                lText.Dispose();
+                Assert.Contains("second line", File.ReadAllText(Directory.GetFiles(lFolder)[0]));
+            }
+            finally
+            {
+                Console.SetOut(lRealConsole);
+            }
         }
     }
 }

@@ -13,7 +13,7 @@ using DataTransfer.Cryptography;
 
 namespace DataTransfer.Cryptography
 {
-    class GeneratePassword
+    public class GeneratePassword
     {
         private string g_Alfabet = "abcdefghijklmnopqrstuvwxyz";
         private string g_Symbol = "!#¤%&/()=?`@£$€{}+-.,;:_";

@@ -255,8 +255,8 @@ namespace SolreRen.Controls
             if (gConsoleText != null)
             {
                 gConsoleText.Remove(0, gConsoleText.Length);
-                gStartSearchIndex = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\0;\red255\green128\0;\red240\green210\210;}\fs17 ".Length + 1;
-                gConsoleText.Append(@"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\0;\red255\green128\0;\red240\green210\210;}\fs17 ");
+                gStartSearchIndex = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ".Length + 1;
+                gConsoleText.Append(@"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ");
             }
         }
         #endregion

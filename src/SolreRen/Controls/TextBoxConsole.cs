@@ -81,8 +81,8 @@ namespace SolreRen.Controls
 
         public override System.Drawing.Font Font
         {
-            get { return gTextBox.Font; }
-            set { gTextBox.Font = value; }
+            get { return base.Font; }
+            set { base.Font = value; gTextBox.Font = value; }
         }
     
         public bool ShowTimeStamp
