@@ -151,9 +151,19 @@ namespace Tests
         {
             using (LoopbackHttpServer lServer = StreamServer())
             {
+                //The player's events come through the window messages of this thread, as in the program
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 WMPWrapper lPlayer = new WMPWrapper();
                 List<WMPWrapper.eWMPPlayerStatus> lStatuses = new List<WMPWrapper.eWMPPlayerStatus>();
-                lPlayer.eventWMPlayerStatusChanged += Status => lStatuses.Add(Status);
+                lPlayer.eventWMPlayerStatusChanged += Status =>
+                {
+                    lStatuses.Add(Status);
+                    //What MainWindow does when the player says it stopped
+                    if (Status == WMPWrapper.eWMPPlayerStatus.Stopped)
+                    {
+                        lPlayer.Stop();
+                    }
+                };
 
                 lPlayer.PlayStation(lServer.Url("/stream"), true);
                 Assert.True(PumpUntil(() => lStatuses.Contains(WMPWrapper.eWMPPlayerStatus.BandwithChange), 15000), string.Join(",", lStatuses));
@@ -163,6 +173,7 @@ namespace Tests
                 Assert.Equal(eStationStatus.TempStation, lPlayer.CurrentStation.StationStatus);
                 lPlayer.Stop();
                 Assert.Equal(WMPWrapper.eWMPPlayerStatus.Stopped, lPlayer.CurrentStatus);
+                PumpUntil(() => false, 300);
 
                 lStatuses.Clear();
                 lPlayer.PlayStation(lServer.Url("/station.pls"), true);
@@ -170,6 +181,7 @@ namespace Tests
                 Assert.True(PumpUntil(() => lStatuses.Contains(WMPWrapper.eWMPPlayerStatus.Playing), 15000), string.Join(",", lStatuses));
                 Assert.Equal("Test radio", lPlayer.CurrentStation.StationName);
                 lPlayer.Stop();
+                PumpUntil(() => false, 300);
 
                 lStatuses.Clear();
                 lPlayer.PlayStation("http://127.0.0.1:" + DataTransferTests.FreePort() + "/dead", true);

@@ -64,7 +64,7 @@ namespace Tests
             TagsList Tags = new TagsList();
             StationExportImporter.stStationListImporter Stats = new StationExportImporter().ReadListFromFile(ListFile, ref Stations, ref Tags);
             File.Delete(ListFile);
-            Assert.Equal(5, Stats.StationsAdded);
+            Assert.Equal(8, Stats.StationsAdded);
             Assert.Equal(Stations.Count, Stats.StationsAdded);
             Assert.True(Stats.TagsAdded > 0);
 

@@ -3,7 +3,7 @@
  * It opens the URL over HTTP on a background thread and reads the stream: the buffering progress
  * comes from the bytes read into its buffer, then it is Playing; the bandwidth is measured from the
  * bytes read per second; a refused connection or the end of the stream gives MediaEnded, and
- * stop() closes the stream and gives Stopped. PlayStateChange and Buffering are delivered through
+ * stop() closes an open stream and gives Stopped (with nothing open it changes no state). PlayStateChange and Buffering are delivered through
  * _WMPOCXEvents_SinkHelper on the thread that created the player.
  */
 using System;
@@ -39,6 +39,7 @@ namespace WMPLib
         private readonly SynchronizationContext gContext = SynchronizationContext.Current;
         private readonly object gLock = new object();
         private int gGeneration;
+        private bool gOpen;
         private Stream gStream;
         private int gVolume = 50;
         private volatile int gBufferingProgress;
@@ -78,6 +79,7 @@ namespace WMPLib
             {
                 CloseStream();
                 lGeneration = ++gGeneration;
+                gOpen = true;
             }
             string lUrl = URL;
             Thread lReader = new Thread(() => ReadStream(lUrl, lGeneration));
@@ -88,14 +90,20 @@ namespace WMPLib
 
         public void stop()
         {
+            bool lWasOpen;
             lock (gLock)
             {
                 gGeneration++;
                 CloseStream();
+                lWasOpen = gOpen;
+                gOpen = false;
             }
             gBufferingProgress = 0;
             gBandWidth = 0;
-            Deliver(() => ((_WMPOCXEvents)gSink).PlayStateChange((int)WMPPlayState.wmppsStopped));
+            if (lWasOpen)
+            {
+                Deliver(() => ((_WMPOCXEvents)gSink).PlayStateChange((int)WMPPlayState.wmppsStopped));
+            }
         }
 
         private void CloseStream()
@@ -159,6 +167,10 @@ namespace WMPLib
                 //A refused connection or a closed stream ends the media as the end of the stream does
             }
             gBandWidth = 0;
+            lock (gLock)
+            {
+                gOpen = gOpen && Generation != gGeneration;
+            }
             Report(Generation, null, WMPPlayState.wmppsMediaEnded);
         }
 
