@@ -163,7 +163,6 @@ namespace Radio_Stream_Player.EditStationList
                     break;
                 case StationSyncer.eSyncerStatus.SendingFulllist:
                     lSyncStatus.Text = MainWindow.TranSystem.GetTranslation("SyncSendingFullList");
-                    Close();
                     break;
                 default:
                     throw new Exception("cbLogSyncerStatusUpdate does not support " + NewStatus.ToString());
