@@ -1120,8 +1120,10 @@ namespace Radio_Stream_Player
                 {
                     //Change station to WasRealStation
                     lCurPlayingStation.StationStatus = eStationStatus.UnOriginal;
+                    lCurPlayingStation.Tags = new List<short>();
 
                     LocalDB.StationList.AddItem(lCurPlayingStation);
+                    gWMPWrapper.CurrentStation = lCurPlayingStation;
 
                     BuildRadioStationMenu(false);
 
