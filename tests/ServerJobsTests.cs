@@ -24,12 +24,7 @@ namespace Tests
 
         private static void WaitFor(Func<bool> Condition, int Milliseconds = 20000)
         {
-            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
-            while (!Condition() && DateTime.Now < End)
-            {
-                Thread.Sleep(50);
-            }
-            Assert.True(Condition());
+            Assert.True(RSP_SharedTests.PumpUntil(Condition, Milliseconds));
         }
 
         private static byte[] Download(string Url)

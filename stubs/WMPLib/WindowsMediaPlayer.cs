@@ -169,7 +169,10 @@ namespace WMPLib
             gBandWidth = 0;
             lock (gLock)
             {
-                gOpen = gOpen && Generation != gGeneration;
+                if (Generation == gGeneration)
+                {
+                    gOpen = false;
+                }
             }
             Report(Generation, null, WMPPlayState.wmppsMediaEnded);
         }

@@ -30,13 +30,13 @@ namespace RSP_Shared.Lists
         public string ExportCurrentList(bool IncludeUserStations, bool Compress, ref RadioStations Stations, ref TagsList Tags)
         {
             string ListXml = GetListXml(IncludeUserStations, Stations, Tags);
-            return Compress ? Convert.ToBase64String(GZip(Encoding.UTF8.GetBytes(ListXml), CompressionMode.Compress)) : ListXml;
+            return Compress ? Convert.ToBase64String(GZip(Encoding.UTF8.GetBytes(ListXml))) : ListXml;
         }
 
         public void WriteCurrentListToFile(string FilePath, ref RadioStations Stations, ref TagsList Tags, bool Compress)
         {
             byte[] ListBytes = Encoding.UTF8.GetBytes(GetListXml(true, Stations, Tags));
-            File.WriteAllBytes(FilePath, Compress ? GZip(ListBytes, CompressionMode.Compress) : ListBytes);
+            File.WriteAllBytes(FilePath, Compress ? GZip(ListBytes) : ListBytes);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace RSP_Shared.Lists
             byte[] ListBytes = File.ReadAllBytes(FilePath);
             if (ListBytes.Length > 2 && ListBytes[0] == 0x1f && ListBytes[1] == 0x8b)
             {
-                ListBytes = GZip(ListBytes, CompressionMode.Decompress);
+                ListBytes = GUnzip(ListBytes);
             }
             XmlDocument Doc = new XmlDocument();
             Doc.XmlResolver = null;
@@ -186,23 +186,24 @@ namespace RSP_Shared.Lists
             return Doc.OuterXml;
         }
 
-        private static byte[] GZip(byte[] Data, CompressionMode Mode)
+        private static byte[] GZip(byte[] Data)
         {
-            using (MemoryStream Output = new MemoryStream())
+            MemoryStream Output = new MemoryStream();
+            using (GZipStream Zip = new GZipStream(Output, CompressionMode.Compress))
             {
-                using (GZipStream Zip = new GZipStream(Mode == CompressionMode.Compress ? Output : new MemoryStream(Data), Mode))
-                {
-                    if (Mode == CompressionMode.Compress)
-                    {
-                        Zip.Write(Data, 0, Data.Length);
-                    }
-                    else
-                    {
-                        Zip.CopyTo(Output);
-                    }
-                }
-                return Output.ToArray();
+                Zip.Write(Data, 0, Data.Length);
             }
+            return Output.ToArray();
+        }
+
+        private static byte[] GUnzip(byte[] Data)
+        {
+            MemoryStream Output = new MemoryStream();
+            using (GZipStream Unzip = new GZipStream(new MemoryStream(Data), CompressionMode.Decompress))
+            {
+                Unzip.CopyTo(Output);
+            }
+            return Output.ToArray();
         }
     }
 }
