@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RadioStreamPlayer.slnx -nologo -v q > /dev/null
-export MONO_IOMAP=all PATH="$PWD/stubs/bin:$PATH"
+export MONO_IOMAP=all
 source stubs/start-stand-ins.sh
 program=src/Radio_Stream_Player/bin/Debug/net48/Radio_Stream_Player.exe
 if [ -n "${DISPLAY:-}" ]; then

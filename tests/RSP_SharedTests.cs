@@ -171,6 +171,15 @@ namespace Tests
                 Assert.Contains(WMPWrapper.eWMPPlayerStatus.Playing, lStatuses);
                 Assert.True(lPlayer.BandWidth > 0);
                 Assert.Equal(eStationStatus.TempStation, lPlayer.CurrentStation.StationStatus);
+
+                //Another station picked while this one plays, as from the buttons: the new one keeps playing
+                lStatuses.Clear();
+                lPlayer.PlayStation(Station("Listed radio", lServer.Url("/station.pls"), eStationStatus.Orginal));
+                Assert.Contains(WMPWrapper.eWMPPlayerStatus.GettingStationInformation, lStatuses);
+                Assert.True(PumpUntil(() => lStatuses.Contains(WMPWrapper.eWMPPlayerStatus.Playing), 15000), string.Join(",", lStatuses));
+                PumpUntil(() => false, 1000);
+                Assert.Equal(WMPWrapper.eWMPPlayerStatus.Playing, lPlayer.CurrentStatus);
+                Assert.Equal("Listed radio", lPlayer.CurrentStation.StationName);
                 lPlayer.Stop();
                 Assert.Equal(WMPWrapper.eWMPPlayerStatus.Stopped, lPlayer.CurrentStatus);
                 PumpUntil(() => false, 300);

@@ -4,7 +4,9 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using AppErrorReport;
+using Radio_Stream_Player;
 using Radio_Stream_Player.EditStationList;
 using RSP_Shared.Lists;
 using SolreRen.AutomaticUpdateSystems;
@@ -39,8 +41,7 @@ namespace Tests
             return Downloader.DownloadedContent;
         }
 
-        [Fact]
-        public void TheUpdateCheckLeadsToTheStationAndTranslationLists()
+        private static WebUpdateCheck CheckForUpdates()
         {
             WebUpdateCheck Check = new WebUpdateCheck();
             WebUpdateCheck.UpdateCheckDone Result = WebUpdateCheck.UpdateCheckDone.ErrorCheckForUpdate;
@@ -51,6 +52,13 @@ namespace Tests
             Check.StartUpdateCheck();
             WaitFor(() => Done);
             Assert.Equal(WebUpdateCheck.UpdateCheckDone.NoUpdates, Result);
+            return Check;
+        }
+
+        [Fact]
+        public void TheUpdateCheckLeadsToTheStationAndTranslationLists()
+        {
+            WebUpdateCheck Check = CheckForUpdates();
 
             // What ListUpdater does with the answer: the station list merged, the translation list unpacked
             string ListFile = Path.GetTempFileName();
@@ -70,6 +78,30 @@ namespace Tests
                 Assert.Contains("ListVersion=" + Check.GetExtraItemString("TranslationListVersion"), Translations);
                 Assert.Contains("[English]", Translations);
             }
+        }
+
+        [Fact]
+        public void TheListUpdaterClearsTheListErrorOnceTheStationListIsMerged()
+        {
+            ProgramTests.LoadProgramData();
+            LocalDB.StationList.Clear();
+            LocalDB.ErrorInList = true;
+            ListUpdater Updater = new ListUpdater(CheckForUpdates()) { ForceRadioListUpdate = true };
+            // The updater ends with a message box: closed as soon as it is open
+            System.Windows.Forms.Timer CloseMessages = new System.Windows.Forms.Timer { Interval = 100 };
+            CloseMessages.Tick += (sender, e) =>
+            {
+                foreach (Form Open in Application.OpenForms.Cast<Form>().Where(Open => Open != Updater).ToList())
+                {
+                    Open.Close();
+                }
+            };
+            CloseMessages.Start();
+            Updater.Show();
+            WaitFor(() => Updater.IsDisposed);
+            CloseMessages.Dispose();
+            Assert.Equal(8, LocalDB.StationList.Count);
+            Assert.False(LocalDB.ErrorInList);
         }
 
         [Fact]

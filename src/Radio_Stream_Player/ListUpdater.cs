@@ -181,6 +181,7 @@ namespace Radio_Stream_Player
 			{
 				StationExportImporter Imp = new StationExportImporter();
 				gStationUpdateStats = Imp.ReadListFromFile( gWebDownloader.LocalFile, ref LocalDB.StationList, ref LocalDB.TagList );
+				LocalDB.ErrorInList = LocalDB.StationList.Count == 0;
 
 				LocalDB.AppSettings.StationListVersion = gNewStationListVersion;
 

@@ -1,14 +1,17 @@
 /*
  * Stand-in for the media player control of the interop assembly (a renderer: it plays no sound).
- * It opens the URL over HTTP on a background thread and reads the stream: the buffering progress
+ * It opens the URL over HTTP on a background thread (an .m3u or .asx playlist is opened for its first
+ * stream address, one level deep) and reads the stream: the buffering progress
  * comes from the bytes read into its buffer, then it is Playing; the bandwidth is measured from the
  * bytes read per second; a refused connection or the end of the stream gives MediaEnded, and
- * stop() closes an open stream and gives Stopped (with nothing open it changes no state). PlayStateChange and Buffering are delivered through
- * _WMPOCXEvents_SinkHelper on the thread that created the player.
+ * stop() closes an open stream and gives Stopped before it returns (with nothing open it changes no
+ * state). PlayStateChange and Buffering are delivered through _WMPOCXEvents_SinkHelper on the thread
+ * that created the player.
  */
 using System;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace WMPLib
@@ -37,6 +40,7 @@ namespace WMPLib
 
         private readonly _WMPOCXEvents_SinkHelper gSink = new _WMPOCXEvents_SinkHelper();
         private readonly SynchronizationContext gContext = SynchronizationContext.Current;
+        private readonly int gThreadId = Thread.CurrentThread.ManagedThreadId;
         private readonly object gLock = new object();
         private int gGeneration;
         private bool gOpen;
@@ -102,7 +106,7 @@ namespace WMPLib
             gBandWidth = 0;
             if (lWasOpen)
             {
-                Deliver(() => ((_WMPOCXEvents)gSink).PlayStateChange((int)WMPPlayState.wmppsStopped));
+                Deliver(() => ((_WMPOCXEvents)gSink).PlayStateChange((int)WMPPlayState.wmppsStopped), true);
             }
         }
 
@@ -122,7 +126,7 @@ namespace WMPLib
             Report(Generation, true, WMPPlayState.wmppsBuffering);
             try
             {
-                WebResponse lResponse = WebRequest.Create(Url).GetResponse();
+                WebResponse lResponse = Open(Url);
                 lock (gLock)
                 {
                     if (Generation != gGeneration)
@@ -177,6 +181,29 @@ namespace WMPLib
             Report(Generation, null, WMPPlayState.wmppsMediaEnded);
         }
 
+        private static WebResponse Open(string Url)
+        {
+            WebResponse lResponse = WebRequest.Create(Url).GetResponse();
+            string lPath = lResponse.ResponseUri.AbsolutePath.ToLowerInvariant();
+            if (!lPath.EndsWith(".m3u") && !lPath.EndsWith(".asx"))
+            {
+                return lResponse;
+            }
+            string lPlaylist;
+            using (StreamReader lReader = new StreamReader(lResponse.GetResponseStream()))
+            {
+                lPlaylist = lReader.ReadToEnd();
+            }
+            lResponse.Close();
+            string lEntryPattern = lPath.EndsWith(".asx") ? "<ref\\s+href\\s*=\\s*[\"']([^\"']+)" : "^\\s*([^#\\s].*?)\\s*$";
+            Match lEntry = Regex.Match(lPlaylist, lEntryPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            if (!lEntry.Success)
+            {
+                throw new InvalidDataException("The playlist holds no stream address");
+            }
+            return WebRequest.Create(new Uri(lResponse.ResponseUri, lEntry.Groups[1].Value)).GetResponse();
+        }
+
         private void Report(int Generation, bool? BufferingStart, WMPPlayState State)
         {
             Deliver(() =>
@@ -194,15 +221,19 @@ namespace WMPLib
             });
         }
 
-        private void Deliver(Action Event)
+        private void Deliver(Action Event, bool Wait = false)
         {
-            if (gContext != null)
+            if (gContext == null || Thread.CurrentThread.ManagedThreadId == gThreadId)
             {
-                gContext.Post(_ => Event(), null);
+                Event();
+            }
+            else if (Wait)
+            {
+                gContext.Send(_ => Event(), null);
             }
             else
             {
-                Event();
+                gContext.Post(_ => Event(), null);
             }
         }
     }
