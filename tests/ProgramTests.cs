@@ -105,6 +105,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ATranslationKeepsItsLinesOnTheNextStart()
+        {
+            LoadProgramData();
+            string FirstRun = MainWindow.TranSystem.GetTranslation("FirstRunMessage");
+            Assert.Contains(Environment.NewLine, FirstRun);
+            //A later start reads the fast translation file the first one wrote
+            TranslationSystem Later = new TranslationSystem();
+            Later.TranslationFile = MainWindow.TranSystem.TranslationFile;
+            Assert.True(Later.SetLanguage("English"));
+            Assert.Equal(FirstRun, Later.GetTranslation("FirstRunMessage"));
+        }
+
+        [Fact]
         public void TheStationsMenuFilterFollowsTheChosenTags()
         {
             LoadProgramData();

@@ -158,8 +158,8 @@ namespace Tests
                 lPlayer.eventWMPlayerStatusChanged += Status =>
                 {
                     lStatuses.Add(Status);
-                    //What MainWindow does when the player says it stopped
-                    if (Status == WMPWrapper.eWMPPlayerStatus.Stopped)
+                    //What MainWindow does when the player says it stopped or failed
+                    if (Status == WMPWrapper.eWMPPlayerStatus.Stopped || Status == WMPWrapper.eWMPPlayerStatus.Error)
                     {
                         lPlayer.Stop();
                     }

@@ -527,7 +527,7 @@ namespace RSP_Shared
             NewTranslationText = NewTranslationText + "[" + LanguageToTranslate.LanguageName + "]" + Environment.NewLine;
             foreach (stTranslation MyTranslation in LanguageToTranslate.Translations)
             {
-                NewTranslationText = NewTranslationText + MyTranslation.TranslationName + "=" + MyTranslation.TranslationText + Environment.NewLine;
+                NewTranslationText = NewTranslationText + MyTranslation.TranslationName + "=" + MyTranslation.TranslationText.Replace(Environment.NewLine, "\\n") + Environment.NewLine;
             }
 
 
