@@ -148,8 +148,10 @@ namespace Tests
             System.Collections.Generic.List<string> Found = new System.Collections.Generic.List<string>();
             Spider.cbNewStationFound = Url => { lock (Found) Found.Add(Url); };
             Spider.UrlsEndingWeAreLookingFor = new string[] { ".asx", ".pls", ".m3u" };
+            bool Done = false;
+            Spider.cbSearchingFinnished = () => Done = true;
             Spider.SearchWebsiteForStations("www.vendor.example/Site/");
-            WaitFor(() => { lock (Found) return Found.Count >= 3; });
+            WaitFor(() => Done);
             Spider.Dispose();
             Assert.Contains(Found, Url => Url.EndsWith("SiteRock.pls"));
             Assert.Contains(Found, Url => Url.EndsWith("SiteJazz.m3u"));
