@@ -42,7 +42,7 @@ static class Program
         Listener.CallbackDataRecived = (From, Data) => { Console.WriteLine("UDP from " + From + ": " + Encoding.UTF8.GetString(Data)); Heard.Set(); };
         Listener.CallBackOnError = Error => { };
         Listener.StartListener();
-        new UdpBroadCastSend("127.0.0.1", 4601).SendString(Convert.ToBase64String(Encoding.UTF8.GetBytes("A broadcast on this machine")));
+        new UdpBroadCastSend("127.0.0.1", 4601).SendString("A broadcast on this machine");
         Heard.WaitOne(5000);
         Listener.StopListener();
 

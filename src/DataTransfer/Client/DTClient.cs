@@ -134,6 +134,11 @@ public class DTClient : IDisposable
 			{
 			//This will also bring the WaitForData thread way.
 				CloseConnection();
+				if(gNetworkStream == null)
+					{
+						// never connected, there is nothing to close
+						return;
+					}
 				Monitor.Enter(gNetworkStream);
 				gWaitForDataThread = null;
 				gTcpClient = null;
@@ -291,10 +296,11 @@ public class DTClient : IDisposable
 						SendBuffer = System.Text.Encoding.ASCII.GetBytes(pData.Length.ToString()+"!");
 					}
 
+				bool StreamLocked = false;
 				try
 					{
 						// this is used to make sure we are the only one sending data otherwise it might be mixed up
-						Monitor.Enter(gNetworkStream);
+						Monitor.Enter(gNetworkStream, ref StreamLocked);
 						gStats.RealDataSent += pData.Length + SendBuffer.Length;
 						gNetworkStream.Write(SendBuffer,0,SendBuffer.Length);
 						if(pData.Length < 500000)
@@ -325,7 +331,6 @@ public class DTClient : IDisposable
 
 									}while(ToSend != 0);
 							}
-						Monitor.Exit(gNetworkStream);
 					}
 				catch(Exception g)
 					{
@@ -333,6 +338,13 @@ public class DTClient : IDisposable
 						// connection should be disconnected as a result of this.
 						CallConnectionError(Constants.eErrorDetails.FailedToSendData,g.Message);
 					
+					}
+				finally
+					{
+						if(StreamLocked == true)
+							{
+								Monitor.Exit(gNetworkStream);
+							}
 					}
 				
 			}
@@ -406,7 +418,8 @@ public class DTClient : IDisposable
 						CompleteMsg[0] = gConstBuffer[0];				
 						CompleteMsg[1] = gConstBuffer[1];
 
-						int UsedBytes = 2;					
+						// a read may bring only one of the two bytes asked for
+						int UsedBytes = gBytesRec;
 						bool IsComplete;
 						do
 							{
@@ -445,6 +458,8 @@ public class DTClient : IDisposable
 
 						gStats.DataReceived += UsedBytes;
 						gStats.RealDataReceived += UsedBytes;
+						// the size header's bytes are no part of the message, none of which is in the buffer yet
+						gBytesRec = 0;
 
 
 						int UncompressedSize;
@@ -511,6 +526,11 @@ public class DTClient : IDisposable
 										
 										gStats.RealDataReceived += NewMsg.Length;
 										NewMsg = DecryptData(ref	NewMsg);
+										if(NewMsg == null)
+											{
+												// DecryptData has reported the error and closed the connection
+												return;
+											}
 										if( (gUseCompression == true) && (gClientFullyConnected == true) )
 											{
 

@@ -83,8 +83,6 @@ namespace DataTransfer.Cryptography
         /// <param name="PType">0=Hexadecimal 1=Normal 2=Numbers</param>
         public string Generate(PasswordType PType, Int32 Length)
         {
-            Length--;
-
             if (Length <= 0)
                 return null;
 

@@ -538,20 +538,21 @@ namespace DataTransfer.Server
         {
            if (BytesRecived != 0 )
            {
-               gBytesRecivedSinceLastUpdate += BytesRecived;
+               Interlocked.Add(ref gBytesRecivedSinceLastUpdate, BytesRecived);
            }
            if (BytesSent != 0)
            {
-               gBytesSentSinceLastUpdate += BytesSent;
+               Interlocked.Add(ref gBytesSentSinceLastUpdate, BytesSent);
            }
         }
         private void gSpeedCallbacks_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            int BytesSent = gBytesSentSinceLastUpdate;
-            gBytesSentSinceLastUpdate = 0;
-            int BytesRecived = gBytesRecivedSinceLastUpdate;
-            gBytesRecivedSinceLastUpdate = 0;
-            eventOnSpeedUpdateCallback(BytesSent, BytesRecived);
+            int BytesSent = Interlocked.Exchange(ref gBytesSentSinceLastUpdate, 0);
+            int BytesRecived = Interlocked.Exchange(ref gBytesRecivedSinceLastUpdate, 0);
+            if (eventOnSpeedUpdateCallback != null)
+            {
+                eventOnSpeedUpdateCallback(BytesSent, BytesRecived);
+            }
         }
 
         public string GetStringFromBytes(byte[] RawData)
@@ -609,7 +610,7 @@ namespace DataTransfer.Server
 
                     gDTServerInstance.eventOnConnectCallback(pClient.ClientID, pClient.RemoteEndPoint);
                 }
-                else if (Message.Equals("NoEncryptOk"))
+                else if (Message.Equals("NoEncryptOk") && !gDTServerInstance.gUseEncryption)
                 {
                     pClient.ClientIsSetup = true;
                     gDTServerInstance.eventOnConnectCallback(pClient.ClientID, pClient.RemoteEndPoint);

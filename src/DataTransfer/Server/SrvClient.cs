@@ -283,9 +283,10 @@ namespace DataTransfer.Server
                 SizeBytes = System.Text.Encoding.ASCII.GetBytes(pData.Length.ToString() + "!");
             }
             //Is also a fix for thread problem
+            bool blStreamLocked = false;
             try
             {
-                Monitor.Enter(gNetworkStream);
+                Monitor.Enter(gNetworkStream, ref blStreamLocked);
 
                 //Write the size of the data following
                 gNetworkStream.Write(SizeBytes, 0, SizeBytes.Length);
@@ -296,13 +297,17 @@ namespace DataTransfer.Server
                 {
                     eventSpeedUpdate(gClientID, pData.Length + SizeBytes.Length, 0);
                 }
-
-
-                Monitor.Exit(gNetworkStream);
             }
             catch
             {
                 DTServer.FireOnError(gClientID, Constants.eErrorDetails.SendingDataFailed, "Failed to send data, critical error closing connection");
+            }
+            finally
+            {
+                if (blStreamLocked)
+                {
+                    Monitor.Exit(gNetworkStream);
+                }
             }
         }
         #endregion
@@ -330,8 +335,8 @@ namespace DataTransfer.Server
                 NewMsgSizeBuffer[0] = gConstBuffer[0]; //Should have no error
                 NewMsgSizeBuffer[1] = gConstBuffer[1];
                 
-                //How many chars we got
-                int ByteIndex = 2;
+                //How many chars we got, a read may bring only one of the two bytes asked for
+                int ByteIndex = gBytesRec;
                 //The lenght og the new msg or an error code for failure
                 int NewMsgSize = 0;
                 bool blPointFound;
@@ -390,6 +395,8 @@ namespace DataTransfer.Server
                     DTServer.DisconnectClient(this);
                     return;
                 }
+                //The size header's bytes are no part of the message, none of which is in the buffer yet
+                gBytesRec = 0;
 
 
                 //Store the message we got
@@ -494,32 +501,51 @@ namespace DataTransfer.Server
 
         private int GetIntFromString(ref byte[] NewMsgSizeBuffer , int Length , out int UncompressedSize)
         {
-            if (gUseCompression)
+            try
             {
-                int PointIndex = -1;
-                int PointIndex1 = Length;
-                for (int i = 0; i < Length; i++)
+                if (gUseCompression)
                 {
-                    if (NewMsgSizeBuffer[i] == '.')
+                    int PointIndex = -1;
+                    int PointIndex1 = Length;
+                    for (int i = 0; i < Length; i++)
                     {
-                        PointIndex = i;
+                        if (NewMsgSizeBuffer[i] == '.')
+                        {
+                            PointIndex = i;
+                        }
+
+                        if (NewMsgSizeBuffer[i] == '!')
+                        {
+                            PointIndex1 = i;
+                            break;
+                        }
+                    }
+                    int Index0 = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, PointIndex));
+                    UncompressedSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, PointIndex + 1, PointIndex1 - (PointIndex + 1)));
+                    if (Index0 < 0 || UncompressedSize < 0)
+                    {
+                        throw new FormatException("Invalid message size in header");
                     }
 
-                    if (NewMsgSizeBuffer[i] == '!')
-                    {
-                        PointIndex1 = i;
-                        break;
-                    }
+                    return Index0;
                 }
-                int Index0 = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, PointIndex));
-                UncompressedSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, PointIndex + 1, PointIndex1 - (PointIndex + 1)));
-
-                return Index0;
+                else
+                {
+                    UncompressedSize = -1;
+                    int MsgSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, Length));
+                    if (MsgSize < 0)
+                    {
+                        throw new FormatException("Invalid message size in header");
+                    }
+                    return MsgSize;
+                }
             }
-            else
+            catch (Exception FoEx)
             {
+                //A size that is no size, the caller disconnects on -1
                 UncompressedSize = -1;
-                return Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, Length));
+                DTServer.FireOnError(gClientID, Constants.eErrorDetails.ProtocolError, FoEx.Message);
+                return -1;
             }
         }
 

@@ -13,6 +13,7 @@ namespace DataTransfer.UdpBroadCast
 		public UdpBroadCastSend(string TargetAddress, int Port )
 		{
 			g_Socket			= new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+			g_Socket.EnableBroadcast = true;
 
 			IPAddress  NewAddr	= IPAddress.Parse(TargetAddress);
 			g_EndPoint			= new IPEndPoint(NewAddr, Port);
@@ -21,7 +22,7 @@ namespace DataTransfer.UdpBroadCast
 
 		public void SendString(string TheText)
 		{
-				byte[] tsba = Convert.FromBase64String(TheText);
+				byte[] tsba = System.Text.Encoding.UTF8.GetBytes(TheText);
 				g_Socket.SendTo(tsba, g_EndPoint);
 		}
 	}
@@ -90,6 +91,8 @@ namespace DataTransfer.UdpBroadCast
 		public void StopListener()
 		{
 			g_ListenThread.Abort();
+			// the abort doesn't reach a thread waiting in Receive, closing the client ends the wait and frees the port
+			g_UdpClientListener.Close();
 			
 		}
 	}
