@@ -14,7 +14,7 @@ namespace Tests
             stErrorReport lReport = new stErrorReport();
             lReport.ApplicationName = "Radio_Stream_Player";
             lReport.ApplicationVersion = "6.0.0.0";
-            lReport.Execption = "System.Exception: broken";
+            lReport.Execption = "System.Exception: \"a.pls\" broken";
             lReport.ExtraInformation = "while playing";
             lReport.DateOfError = DateTime.Now.ToString();
             lReport.CultureOfMachine = "en-US";
@@ -23,7 +23,7 @@ namespace Tests
             Assert.DoesNotContain("broken", File.ReadAllText(lFile));
             stErrorReport[] lRead = AppErrorReportFile.LoadFile(lFile);
             Assert.Single(lRead);
-            Assert.Equal("System.Exception: broken", lRead[0].Execption);
+            Assert.Equal("System.Exception: \"a.pls\" broken", lRead[0].Execption);
             Assert.Equal("while playing", lRead[0].ExtraInformation);
             Assert.Equal("6.0.0.0", lRead[0].ApplicationVersion);
             File.Delete(lFile);

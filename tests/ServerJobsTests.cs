@@ -114,6 +114,7 @@ namespace Tests
             Submit.HostApplicationDataFolder = AppData;
             Submit.ApplicationName = "Radio_Stream_Player";
             Submit.ApplicationVersion = "6.0.0.0";
+            Submit.BackgroundCheckForOldFiles(); // none yet
             Submit.AddExeception(new InvalidOperationException("test crash"), "from the tests");
             string Reports = AppData + "\\ErrorReports";
             Assert.Single(Directory.GetFiles(Reports));
@@ -123,6 +124,13 @@ namespace Tests
             string Newest = Directory.GetFiles(StandIns.Folder("crash")).OrderBy(File.GetLastWriteTime).Last();
             Assert.True(Directory.GetFiles(StandIns.Folder("crash")).Length > Kept);
             Assert.Contains("test crash", File.ReadAllText(Newest));
+
+            // the instance that checked before its report was added sends that report as well
+            Submit.AddExeception(new InvalidOperationException("second crash"), "from the tests");
+            Submit.SendErrorReport(false);
+            WaitFor(() => Directory.GetFiles(Reports).Length == 0);
+            Newest = Directory.GetFiles(StandIns.Folder("crash")).OrderBy(File.GetLastWriteTime).Last();
+            Assert.Contains("second crash", File.ReadAllText(Newest));
         }
 
         [Fact]

@@ -162,7 +162,10 @@ namespace AppErrorReport
 
             Doc.SetItemString(0, "ApplicationName", ErrorReport.ApplicationName);
             Doc.SetItemString(0, "ApplicationVersion", ErrorReport.ApplicationVersion);
-            Doc.SetItemString(0, "DateOfError", ErrorReport.DateOfError);
+            if (ErrorReport.DateOfError != null && ErrorReport.DateOfError.Length != 0)
+            {
+                Doc.SetItemString(0, "DateOfError", ErrorReport.DateOfError);
+            }
             if (ErrorReport.CultureOfMachine != null && ErrorReport.CultureOfMachine.Length != 0)
             {
                 Doc.SetItemString(0, "CultureOfMachine", ErrorReport.CultureOfMachine);

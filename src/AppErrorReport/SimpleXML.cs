@@ -10,6 +10,7 @@ namespace AppErrorReport
         {
             gSplitterChar = '\n';
             gFakeNewLineChar = '\f';
+            gFakeQuoteChar = '\v';
             gReturnFailedString = "";
             gAllowNullReturn = false;
             gContentList = new List<stSXMLLine>();
@@ -117,7 +118,7 @@ namespace AppErrorReport
                       gContentList[LineNumber].Items[ItemIndex].Name == ItemName)
                 {
                     // This to make the new line be store in an unaccepted char to splith things at, and the get functions knows what hell they will do.
-                    return gContentList[LineNumber].Items[ItemIndex].Text.Replace((char)gFakeNewLineChar, '\n');
+                    return gContentList[LineNumber].Items[ItemIndex].Text.Replace((char)gFakeNewLineChar, '\n').Replace(gFakeQuoteChar, '"');
                 }
             }
             return gReturnFailedString; //Item ble ikke funnet.
@@ -129,6 +130,7 @@ namespace AppErrorReport
 
             ItemText = ItemText.Replace('\r', ' '); //Fjerner '\r'
             ItemText = ItemText.Replace('\n', (char)gFakeNewLineChar); //Fjerner '\n', problemer med strenger som har flere linjer.
+            ItemText = ItemText.Replace('"', gFakeQuoteChar); //A '"' would end the item's text when the line is read back.
 
             int ItemNameHash = ItemName.GetHashCode();
 
@@ -160,6 +162,7 @@ namespace AppErrorReport
 
         char gSplitterChar; //Hvilken tegn det er som skal brukes til å splitte tags, '\n' er default
         char gFakeNewLineChar; //Erstatter for '\n', de som kommer inn i content vil bli erstattet med denne les.
+        char gFakeQuoteChar; //Stands for '"' in the content, as gFakeNewLineChar does for '\n'.
         string gReturnFailedString;
         bool gAllowNullReturn;
         List<stSXMLLine> gContentList;

@@ -25,6 +25,7 @@ namespace AppErrorReport
         private string gApplicationVersion;
 
         private SimpleXML gSXMLErrorReports;
+        private string[] gLoadedReportFiles;
         private eReturnUpdateType gUpdateType;
 
         internal delegate void BoolCB(bool WasSuccefull);
@@ -135,6 +136,9 @@ namespace AppErrorReport
             string Folder = gHostAppDataFolder + @"\ErrorReports";
             string FullPath = AppErrorReportFile.GetRandomErrorReportFileName(Folder);
             AppErrorReportFile.SaveFile(FullPath, ER);
+            //The reports loaded so far lack this one, SendErrorReport loads them all again
+            gSXMLErrorReports = null;
+            gHasDoneBackgroundCheck = false;
         }
 
         public void SendErrorReport(bool ShowGUI)
@@ -353,6 +357,7 @@ namespace AppErrorReport
             {
                 gSXMLErrorReports = new SimpleXML();
             }
+            gLoadedReportFiles = FileNames;
             foreach (string File in FileNames)
             {
                 stErrorReport[] ErrorReports = AppErrorReportFile.LoadFile(File);
@@ -387,13 +392,14 @@ namespace AppErrorReport
                 return;
             }
 
-            string[] FileNames = System.IO.Directory.GetFiles(Folder, "*.erf2");
+            //Only the files that were loaded and sent, a report saved since then waits for the next send
+            string[] FileNames = gLoadedReportFiles;
             if ((FileNames == null) || (FileNames.Length == 0))
             {
                 return;
             }
 
-            foreach (string File in FileNames)
+            foreach(string File in FileNames)
             {
                 try
                 {
