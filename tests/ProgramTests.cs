@@ -118,6 +118,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ALanguageIsFoundInAnyLetterCaseAndAMissingOneLeavesTheTexts()
+        {
+            LoadProgramData();
+            string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(Folder);
+            File.Copy(MainWindow.TranSystem.TranslationFile, Folder + "\\Translations.dat");
+            TranslationSystem Translations = new TranslationSystem();
+            Translations.TranslationFile = Folder + "\\Translations.dat";
+            Assert.True(Translations.SetLanguage("english"));
+            Assert.Equal("Add station", Translations.GetTranslation("AddStation"));
+            Translations.GetLanguageList();
+            Assert.False(Translations.SetLanguage("Klingon"));
+            Assert.Equal("Add station", Translations.GetTranslation("AddStation"));
+        }
+
+        [Fact]
         public void TheStationsMenuFilterFollowsTheChosenTags()
         {
             LoadProgramData();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using RSP_Shared;
@@ -180,6 +181,10 @@ namespace Tests
                 PumpUntil(() => false, 1000);
                 Assert.Equal(WMPWrapper.eWMPPlayerStatus.Playing, lPlayer.CurrentStatus);
                 Assert.Equal("Listed radio", lPlayer.CurrentStation.StationName);
+                //One timer reports the playing, once a second: the first station's timer was stopped
+                lStatuses.Clear();
+                PumpUntil(() => false, 2500);
+                Assert.InRange(lStatuses.Count(Status => Status == WMPWrapper.eWMPPlayerStatus.Playing), 1, 3);
                 lPlayer.Stop();
                 Assert.Equal(WMPWrapper.eWMPPlayerStatus.Stopped, lPlayer.CurrentStatus);
                 PumpUntil(() => false, 300);

@@ -233,6 +233,8 @@ namespace RSP_Shared
             {
                 if (gFullTranslationListLoaded == true)
                 {
+                    //Not in the list, the main language's texts stay in use
+                    gLanguageIndex = GetLanguageIndex(gMainLanguage);
                     return false;
                 }
 
@@ -257,6 +259,7 @@ namespace RSP_Shared
 
                 if (HasBeenFound == false)
                 {
+                    gLanguageIndex = GetLanguageIndex(gMainLanguage);
                     return false;
                 }
             }
@@ -706,7 +709,8 @@ namespace RSP_Shared
         {
             for (int I = 0; I < gTranslations.Count; I++)
             {
-                if (gTranslations[I].LanguageName == LanguageName)
+                //Found in any letter case, as SetLanguage finds it
+                if (gTranslations[I].LanguageName.Equals(LanguageName, StringComparison.OrdinalIgnoreCase))
                 {
                     return I;
                 }

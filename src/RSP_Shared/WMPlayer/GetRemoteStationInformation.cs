@@ -76,6 +76,11 @@ namespace RSP_Shared.WMPlayer
         {
             gUrlType = RSP_Shared.Lists.eStationURLType.ERROR;
             gFileURL = FileOrURL;
+            //Nothing of an earlier station's parsing is kept
+            gWasSuccfullParsing = true;
+            gStationTitle = null;
+            gStationsUrls = null;
+            gWebpageURL = null;
 
             gUrlType = RSPUtils.GetStationUrlInformation(FileOrURL).URLType;
 
@@ -164,7 +169,7 @@ namespace RSP_Shared.WMPlayer
         {
             string[] LineItems = ContentToParse.Split('\n');
 
-            if (ContentToParse.StartsWith("#EXTM3U"))
+            if (ContentToParse.StartsWith("#EXTM3U") && LineItems.Length > 1)
             {
                 gStationTitle = (LineItems[1].Substring(LineItems[1].IndexOf(',') + 1));
             }

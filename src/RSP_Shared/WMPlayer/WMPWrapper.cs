@@ -364,6 +364,12 @@ namespace RSP_Shared.WMPlayer
 			gErrorText = "";
 			gLastVolumeStatus = gWinMediaPlayer.settings.volume;
 			gLastMuteStatus = gWinMediaPlayer.settings.mute;
+			//A station played without a stop before it still has its timer running
+			if (gBufferTimer != null)
+			{
+				gBufferTimer.Stop();
+				gBufferTimer.Dispose();
+			}
 			gBufferTimer = new System.Windows.Forms.Timer();
 			gBufferTimer.Tick += new EventHandler(BufferTimer_Tick);
 			gBufferTimer.Interval = gBufferInternalCheck;
@@ -551,6 +557,17 @@ namespace RSP_Shared.WMPlayer
 		{
 			//some one is closing the app, we dont want to crash this thread
 			if (gClosingDown)
+			{
+				return;
+			}
+			//The download ends on a thread of its own, the player and its timers belong to this control's thread
+			if (this.InvokeRequired)
+			{
+				this.Invoke(new GetRemoteStationInformation.GRSIParseDone(cbPlsFileDownloaded), Succfull, Urls, Title, HomePageURL);
+				return;
+			}
+			//Stopped while the station information was on its way
+			if (gPlsParser == null)
 			{
 				return;
 			}
