@@ -117,6 +117,72 @@ namespace Tests
             Assert.Equal(FirstRun, Later.GetTranslation("FirstRunMessage"));
         }
 
+        private static T Find<T>(Form Window, string Name) where T : Control
+        {
+            return (T)Window.Controls.Find(Name, true)[0];
+        }
+
+        [Fact]
+        public void TheHotKeyOfTheCheckedActionIsSavedWhenTheSettingsClose()
+        {
+            LoadProgramData();
+            Settings Window = new Settings();
+            Window.Show();
+            Find<RadioButton>(Window, "rbMute").Checked = true;
+            Find<ShortcutKeySelector>(Window, "shortcutKeySelector1").SelectedHotKey = new SolreRen.GlobalHotKeys.Constants.stHotKey(Keys.P, SolreRen.GlobalHotKeys.Constants.eKeyModifiers.Alt);
+            Window.Close();
+            Assert.Equal(Keys.P, LocalDB.AppSettings.HotKeyMute.Key);
+            Assert.Equal(SolreRen.GlobalHotKeys.Constants.eKeyModifiers.Alt, LocalDB.AppSettings.HotKeyMute.Modifier);
+        }
+
+        [Fact]
+        public void TheStationEditorAddsStationsOnceAndRemovesOnlyEmptyFolders()
+        {
+            LoadProgramData();
+            MainEditStationList Editor = new MainEditStationList();
+            Editor.Show();
+            TreeView Tree = Find<TreeView>(Editor, "tvStationList");
+            // The editor's messages are closed as soon as they are open
+            Timer CloseMessages = new Timer { Interval = 100 };
+            CloseMessages.Tick += (sender, e) =>
+            {
+                foreach (Form Open in Application.OpenForms.Cast<Form>().Where(Open => Open != Editor).ToList())
+                {
+                    Open.Close();
+                }
+            };
+            CloseMessages.Start();
+            foreach (string Name in new[] { "New radio", "My radio" })
+            {
+                Tree.SelectedNode = null;
+                Find<Button>(Editor, "bAddStation").PerformClick();
+                Find<TextBox>(Editor, "tbStationName").Text = Name;
+                Find<TextBox>(Editor, "tbStationUrlHigh").Text = "http://www.vendor.example/Streams/New";
+                Find<ListBox>(Editor, "lbTagsContent").SelectedIndex = 0;
+                Find<Button>(Editor, "bSaveStation").PerformClick();
+                Application.DoEvents();
+            }
+            CloseMessages.Dispose();
+            Assert.Equal("http://www.vendor.example/Streams/New", LocalDB.StationList.GetItem("New radio").StationUrlHigh.URL);
+            // a name already in the list is refused, not written over the station that has it
+            Assert.Equal("http://www.vendor.example/Streams/Mine", LocalDB.StationList.GetItem("My radio").StationUrlHigh.URL);
+            Assert.Equal(1, Tree.Nodes.Cast<TreeNode>().Count(Node => Node.Text == "My radio"));
+
+            StationTreeNode Rock = Tree.Nodes.Cast<StationTreeNode>().Single(Node => Node.Text == "Rock");
+            StationTreeNode Empty = new StationTreeNode { Text = "Empty", IsFolder = true };
+            Empty.Nodes.Add(new StationTreeNode { Text = "Empty Folder", IsEmtyItem = true });
+            Tree.Nodes.Add(Empty);
+            foreach (StationTreeNode Folder in new[] { Rock, Empty })
+            {
+                Tree.SelectedNode = Folder;
+                Find<Button>(Editor, "bRemoveFolder").PerformClick();
+            }
+            Assert.Contains(Rock, Tree.Nodes.Cast<TreeNode>());
+            Assert.DoesNotContain(Empty, Tree.Nodes.Cast<TreeNode>());
+            Editor.Close();
+            Editor.Dispose();
+        }
+
         [Fact]
         public void ALanguageIsFoundInAnyLetterCaseAndAMissingOneLeavesTheTexts()
         {

@@ -149,8 +149,10 @@ namespace Tests
             Assert.Contains("My shared station", File.ReadAllText(Newest));
         }
 
-        [Fact]
-        public void FindStationsCrawlsTheSiteForPlaylists()
+        [Theory]
+        [InlineData("www.vendor.example/Site/")]
+        [InlineData("errorreport.example/Site/")] // a host name without www, on this machine as well
+        public void FindStationsCrawlsTheSiteForPlaylists(string Site)
         {
             WebSpider Spider = new WebSpider();
             System.Collections.Generic.List<string> Found = new System.Collections.Generic.List<string>();
@@ -158,12 +160,15 @@ namespace Tests
             Spider.UrlsEndingWeAreLookingFor = new string[] { ".asx", ".pls", ".m3u" };
             bool Done = false;
             Spider.cbSearchingFinnished = () => Done = true;
-            Spider.SearchWebsiteForStations("www.vendor.example/Site/");
+            Spider.SearchWebsiteForStations(Site);
             WaitFor(() => Done);
             Spider.Dispose();
             Assert.Contains(Found, Url => Url.EndsWith("SiteRock.pls"));
             Assert.Contains(Found, Url => Url.EndsWith("SiteJazz.m3u"));
             Assert.Contains(Found, Url => Url.EndsWith("SitePop.asx"));
+            Assert.Contains("https://www.vendor.example/Stations/SiteSecure.pls", Found);
+            // linked from the fourth page, whose end is cut off inside an image tag
+            Assert.Contains(Found, Url => Url.EndsWith("SiteDeep.pls"));
         }
     }
 }

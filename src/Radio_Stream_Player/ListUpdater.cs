@@ -181,6 +181,7 @@ namespace Radio_Stream_Player
 			{
 				StationExportImporter Imp = new StationExportImporter();
 				gStationUpdateStats = Imp.ReadListFromFile( gWebDownloader.LocalFile, ref LocalDB.StationList, ref LocalDB.TagList );
+				File.Delete( gWebDownloader.LocalFile );
 				LocalDB.ErrorInList = LocalDB.StationList.Count == 0;
 
 				LocalDB.AppSettings.StationListVersion = gNewStationListVersion;
@@ -207,6 +208,7 @@ namespace Radio_Stream_Player
 			else if ( gCurrentTask == eCurrentTask.GettingTranslationList )
 			{
 				Byte[] WriteData = File.ReadAllBytes( gWebDownloader.LocalFile );
+				File.Delete( gWebDownloader.LocalFile );
 				MemoryStream MS = new MemoryStream( WriteData );
 				GZipStream DS = new GZipStream( MS, CompressionMode.Decompress );
 				WriteData = RSPUtils.GetStreamBytes( DS );

@@ -429,14 +429,16 @@ namespace Radio_Stream_Player
 
         private static byte[] Decompress(byte[] data)
         {
-            MemoryStream inStream = new MemoryStream(data);
-            System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream(inStream, System.IO.Compression.CompressionMode.Decompress);
-            MemoryStream outStream = new MemoryStream();
-            byte[] buff = new byte[4096];
-            int read = -1;
-            while ((read = gzip.Read(buff, 0, buff.Length)) > 0) outStream.Write(buff, 0, read);
+            using (MemoryStream inStream = new MemoryStream(data))
+            using (System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream(inStream, System.IO.Compression.CompressionMode.Decompress))
+            using (MemoryStream outStream = new MemoryStream())
+            {
+                byte[] buff = new byte[4096];
+                int read = -1;
+                while ((read = gzip.Read(buff, 0, buff.Length)) > 0) outStream.Write(buff, 0, read);
 
-            return outStream.ToArray();
+                return outStream.ToArray();
+            }
         }
     }
 }

@@ -446,7 +446,7 @@ namespace Radio_Stream_Player
                 case WMPWrapper.eWMPPlayerStatus.BandwithChange:
                     {
                         //get current bytes and calculated kbits
-                        int lCurrentBandwithInKbits = gWMPWrapper.BandWidth / (10 * 1000);
+                        int lCurrentBandwithInKbits = gWMPWrapper.BandWidth / 1000;
 
                         lBandwithText.Text = lCurrentBandwithInKbits + " Kbps";
                         break;

@@ -25,8 +25,8 @@ namespace Radio_Stream_Player
 			
 			if (SingletonController.IamFirst(new SingletonController.ReceiveDelegate(myReceive)))
 			{
-                gMainForm = new MainWindow();
                 Application.EnableVisualStyles();
+                gMainForm = new MainWindow();
                 Application.Run(gMainForm);
 			}
 			else

@@ -102,6 +102,14 @@ namespace Radio_Stream_Player
 
             //// global hotkeys
             LocalDB.AppSettings.GlobalHotkeys = cbEnableHotKeys.Checked;
+            //An action's hot key is saved when its button is unchecked, the checked one's too
+            rbMute.Checked = false;
+            rbStop.Checked = false;
+            rbVolumeUp.Checked = false;
+            rbVolumeDwn.Checked = false;
+            rbPlayerTop1.Checked = false;
+            rbPlayerTop2.Checked = false;
+            rbPlayerTop3.Checked = false;
         }
 
         /// <summary>

@@ -104,7 +104,16 @@ namespace StandInServers
             }
             else if (Path == "/Site/page2.html")
             {
-                SendPage(Stream, "More stations", "<a href=\"index.html\">Home</a> <a href=\"" + gHost + "/Stations/SiteJazz.m3u\">Site Jazz</a> <a href=\"" + gHost + "/Stations/SitePop.asx\">Site Pop</a>");
+                SendPage(Stream, "More stations", "<a href=\"index.html\">Home</a> <a href=\"" + gHost + "/Stations/SiteJazz.m3u\">Site Jazz</a> <a href=\"" + gHost + "/Stations/SitePop.asx\">Site Pop</a> <a href=\"page3.html\">Even more</a>");
+            }
+            else if (Path == "/Site/page3.html")
+            {
+                SendPage(Stream, "Even more stations", "<a href=\"page4.html\">Archive</a> <a href=\"https://www.vendor.example/Stations/SiteSecure.pls\">Site Secure</a>");
+            }
+            else if (Path == "/Site/page4.html")
+            {
+                // the deepest page, cut off inside an image tag
+                Send(Stream, "text/html", Encoding.UTF8.GetBytes("<html><body><a href=\"" + gHost + "/Stations/SiteDeep.pls\">Site Deep</a> <img src=\"logo.png\""));
             }
             else
             {

@@ -382,7 +382,8 @@ namespace Radio_Stream_Player.EditStationList
         //apply change click event handler
         private void bSave_Click(object sender, System.EventArgs e)
         {
-            if (gCurrentTask == eCurrentTask.NoState || tvStationList.SelectedNode == null)
+            //Only editing works on the selected node, a new station needs none
+            if (gCurrentTask == eCurrentTask.NoState || (gCurrentTask == eCurrentTask.Editing && tvStationList.SelectedNode == null))
             {
                 return;
             }
@@ -457,16 +458,16 @@ namespace Radio_Stream_Player.EditStationList
                 {// Check that all the user provided information is in placed.
                     return;
                 }
-                tvStationList.Nodes.Add(Node);
                 int Index = LocalDB.StationList.GetItemIndex(tbStationName.Text);
-                if (Index == -1)
+                if (Index != -1)
                 {
-                    LocalDB.StationList.AddItem(gSelectedStation);
+                    string Msg = MainWindow.TranSystem.GetTranslation("StationNameExistsMsg");
+                    string Title = MainWindow.TranSystem.GetTranslation("StationNameExistsTitle");
+                    MessageBox.Show(Msg, Title);
+                    return;
                 }
-                else
-                {
-                    LocalDB.StationList.InsertAt(Index, gSelectedStation); // Replace empty node
-                }
+                tvStationList.Nodes.Add(Node);
+                LocalDB.StationList.AddItem(gSelectedStation);
                 ClearStationTextBoxes();
             }
         }
@@ -514,7 +515,15 @@ namespace Radio_Stream_Player.EditStationList
                     gHiddenStations.Add(Node);
                 }
                 tvStationList.Nodes.Remove(Node);
-                LocalDB.StationList.InsertAt(Index, Sta);
+                if (Sta.StationStatus == eStationStatus.UnOriginal)
+                {
+                    //A station the user added is removed, as with hidden stations shown
+                    LocalDB.StationList.RemoveAt(Index);
+                }
+                else
+                {
+                    LocalDB.StationList.InsertAt(Index, Sta);
+                }
             }			
             ClearStationTextBoxes();
             bRemoveStation.Enabled = false;
@@ -640,11 +649,12 @@ namespace Radio_Stream_Player.EditStationList
             {
                 return;
             }
-            if (Folder.Nodes.Count == 0)
+            //Only an empty folder is removed, its stations would keep it in the list
+            if (Folder.Nodes.Count > 1)
             {
                 return;
             }
-            if (Folder.Nodes.Count == 1 && ((StationTreeNode)Folder.Nodes[0]).IsEmtyItem)
+            if (Folder.Nodes.Count == 1 && !((StationTreeNode)Folder.Nodes[0]).IsEmtyItem)
             {
                 return;
             }
@@ -738,10 +748,6 @@ namespace Radio_Stream_Player.EditStationList
                 return;
             }
 
-            this.lbSelectedTags.SuspendLayout();
-            lbSelectedTags.ClearSelected();
-            lbSelectedTags.Items.Clear();
-            
             this.lbSelectedTags.SuspendLayout();
             lbSelectedTags.ClearSelected();
             lbSelectedTags.Items.Clear();

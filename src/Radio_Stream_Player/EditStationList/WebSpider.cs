@@ -301,8 +301,6 @@ namespace Radio_Stream_Player.EditStationList
                         if (URLIndex != -1)
                         {
                             stUrlInformation Info = gUrlsDiscovered[URLIndex];
-                            Info.Status = eURLStatus.Checked;
-                            gUrlsDiscovered[URLIndex] = Info;
 
                             gWebDownloaders[ID].UrlDepth = Info.UrlDepth;
                             gWebDownloaders[ID].UrlBase = Info.BaseURL1;
@@ -318,7 +316,7 @@ namespace Radio_Stream_Player.EditStationList
                         
                         if (HttpText.Length > 0)
                         {
-                            ScanForURLsInString(ref HttpText, gWebDownloaders[ID].UrlBase, gWebDownloaders[ID].UrlDepth + 1);
+                            ScanForURLsInString(ref HttpText, gWebDownloaders[ID].UrlBase, gWebDownloaders[ID].UrlDepth);
                         }
 
                         if (this.cbDownloadedBytes != null)
@@ -331,6 +329,15 @@ namespace Radio_Stream_Player.EditStationList
                 {
                     cbUpdateTick();
                 }
+            }
+            //The page stays Checking until its links are in the list: the search ends, and its downloader
+            //takes the next page, only once it has been read
+            int ReadIndex = gWebDownloaders[ID].UrlIndex;
+            if (ReadIndex != -1)
+            {
+                stUrlInformation Read = gUrlsDiscovered[ReadIndex];
+                Read.Status = eURLStatus.Checked;
+                gUrlsDiscovered[ReadIndex] = Read;
             }
             TaskMasterWake();
         }
@@ -492,6 +499,11 @@ namespace Radio_Stream_Player.EditStationList
             while ((SearchIndex = HttpText.IndexOf("<img", SearchIndex)) != -1)
             {
                 EndIndexx = HttpText.IndexOf(">", SearchIndex + 1);
+                if (EndIndexx == -1)
+                {
+                    //The page ends inside the tag
+                    break;
+                }
 
                 string ImageTag = HttpText.Substring(SearchIndex, EndIndexx - SearchIndex);
 
@@ -530,8 +542,8 @@ namespace Radio_Stream_Player.EditStationList
 
         private void CheckNewURL(String TempURL, String BaseURL, int UrlLevel)
         {
-            //Check if URL needs some adjusting
-            if (!TempURL.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+            //Check if URL needs some adjusting, an address with its own http or https scheme needs none
+            if (!TempURL.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !TempURL.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
                 if (TempURL.StartsWith(".."))
                 {
@@ -555,7 +567,7 @@ namespace Radio_Stream_Player.EditStationList
                 {
                     TempURL = BaseURL + TempURL;
                 }
-                if (!TempURL.Contains("www"))
+                if (!TempURL.Contains("www") && !TempURL.Contains("://"))
                 {
                     TempURL = "www" + TempURL;
                 }
@@ -675,7 +687,7 @@ namespace Radio_Stream_Player.EditStationList
                     //No more URLS with not checked
                     for (int j = 0; j < SearchThreads; j++)
                     {
-                        if (gWebDownloaders[j].Downloader.IsWorking)
+                        if (gWebDownloaders[j].Downloader.IsWorking || IsReadingPage(j))
                         {
                             return;
                         }
@@ -695,7 +707,7 @@ namespace Radio_Stream_Player.EditStationList
                 //Set uplocked
                 for (int i = 0; i < SearchThreads; i++)
                 {
-                    if (!gWebDownloaders[i].Downloader.IsWorking)
+                    if (!gWebDownloaders[i].Downloader.IsWorking && !IsReadingPage(i))
                     {
                         Monitor.Enter(gUrlsDiscovered);
 
@@ -726,6 +738,12 @@ namespace Radio_Stream_Player.EditStationList
                     }
                 }
             }
+        }
+
+        //A downloader that is done downloading may still be reading its page in cbOnDownloadCompelete
+        private bool IsReadingPage(int Downloader)
+        {
+            return gUrlsDiscovered[gWebDownloaders[Downloader].UrlIndex].Status == eURLStatus.Checking;
         }
 
         private eURLStatus GetURLStatus(int CurrentDepth, String URL)

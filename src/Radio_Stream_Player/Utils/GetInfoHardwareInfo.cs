@@ -50,6 +50,8 @@ namespace Radio_Stream_Player.Utils
                 }
             }
 
+            //Only the adapters with IP enabled gave an address
+            Array.Resize(ref MACAddress, macaddressCount);
             return MACAddress;
         }
         public string GetCPUId()
