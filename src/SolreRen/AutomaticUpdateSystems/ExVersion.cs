@@ -59,6 +59,10 @@ namespace SolreRen.AutomaticUpdateSystems
         #region Operator Overloads
         public static bool operator ==(ExVersion V1, ExVersion V2)
         {
+            if (ReferenceEquals(V1, null) || ReferenceEquals(V2, null))
+            {
+                return ReferenceEquals(V1, V2);
+            }
             if (V1.Version == V2.Version)
             {
                 return true;
@@ -68,6 +72,10 @@ namespace SolreRen.AutomaticUpdateSystems
 
         public static bool operator !=(ExVersion V1, ExVersion V2)
         {    
+            if (ReferenceEquals(V1, null) || ReferenceEquals(V2, null))
+            {
+                return !ReferenceEquals(V1, V2);
+            }
             if (V1.Version == V2.Version)
             {
                 return false;

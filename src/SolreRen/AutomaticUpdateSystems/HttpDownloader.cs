@@ -174,11 +174,8 @@ namespace SolreRen.AutomaticUpdateSystems
         {
             gIsWorking = false;
 
-            gBuffer = null;
-            gWriteToMemoryBuffer = false;
-
+            // The worker drops its buffers itself when it sees the flag, it may be using them now
             gStopDownload = true;
-            gDownloadedContent = null;
         }
 
         private void ClearGlobalVariables()
@@ -195,7 +192,8 @@ namespace SolreRen.AutomaticUpdateSystems
             gLocalFile = null;
             gRemoteURL = null;
             gDownloadedContent = null;
-            gStopDownload = false;
+            // A disposed downloader's worker is to stop, as Dispose asked before clearing
+            gStopDownload = gDownloadStatus == eDownloadStatus.Disposing;
         }
 
 
@@ -291,7 +289,8 @@ namespace SolreRen.AutomaticUpdateSystems
             }
             else
             {
-                gWriteToMemoryBuffer = true;
+                // Without a reported length a download to a file still goes to the file
+                gWriteToMemoryBuffer = gDownloadToMemory;
                 gBuffer = new MemoryStream(HttpDownloader.BufferSize);
                 DataBuffer = new byte[HttpDownloader.BufferSize];
             }
@@ -313,6 +312,10 @@ namespace SolreRen.AutomaticUpdateSystems
                 {
                     if (WebResponse != null){ WebResponse.Close(); }
                     if (WebRequest != null){ WebRequest.Abort(); }
+                    if (OutputStream != null) { OutputStream.Close(); }
+                    gBuffer = null;
+                    gWriteToMemoryBuffer = false;
+                    gDownloadedContent = null;
                     return;
                 }
 
@@ -328,6 +331,7 @@ namespace SolreRen.AutomaticUpdateSystems
                     {
                         if (WebResponse != null){ WebResponse.Close(); }
                         if (WebRequest != null){ WebRequest.Abort(); }
+                        if (OutputStream != null) { OutputStream.Close(); }
                         FireErrorCB(eDownloadStatus.FailedToReadFromRemoteSite);
                         return;
                     }
@@ -342,6 +346,7 @@ namespace SolreRen.AutomaticUpdateSystems
                     {
                         if (WebResponse != null) { WebResponse.Close(); }
                         if (WebRequest != null) { WebRequest.Abort(); }
+                        if (OutputStream != null) { OutputStream.Close(); }
                         FireErrorCB(eDownloadStatus.FailedToReadFromRemoteSite);
                         return;
                     }
@@ -364,6 +369,7 @@ namespace SolreRen.AutomaticUpdateSystems
                         {
                             if (WebResponse != null) { WebResponse.Close(); }
                             if (WebRequest != null) { WebRequest.Abort(); }
+                            if (OutputStream != null) { OutputStream.Close(); }
                             FireErrorCB(eDownloadStatus.FailedToWriteToLocalFile);
                             return;
                         }
@@ -388,6 +394,15 @@ namespace SolreRen.AutomaticUpdateSystems
                 }
                 else
                 {
+                    if (CompleteFileSize != -1 && ReadedBytes != CompleteFileSize)
+                    {
+                        // The connection ended before all the reported bytes came
+                        WebResponse.Close();
+                        if (OutputStream != null) { OutputStream.Close(); }
+                        FireErrorCB(eDownloadStatus.FailedToReadFromRemoteSite);
+                        return;
+                    }
+
                     // All done, clean up!
                     WebResponse.Close();
                     if (!gDownloadToMemory)

@@ -194,6 +194,8 @@ namespace SolreRen.AutomaticUpdateSystems
         /// </summary>
         public void StartUpdateCheck()
         {
+            // Every check starts with the first URL, a successful one leaves the index where it ended
+            gLastUpdateUrlIndex = 0;
             StartDownload();
         }
 

@@ -166,7 +166,7 @@ namespace SolreRen.Controls
         #region Public Methods
         public void AddText(String NewText)
         {
-            InternalText(NewText);
+            InternalText(RtfText(NewText));
         }
 
         public void AddLine(String LineText)
@@ -188,7 +188,7 @@ namespace SolreRen.Controls
             {
                 gLogFileWriter.WriteLine(LineText);
             }
-            LineText = LineText.Replace("\\", "\\\\");
+            LineText = RtfText(LineText);
 
             if (TextColor == Color.Red)
             {
@@ -255,7 +255,7 @@ namespace SolreRen.Controls
             if (gConsoleText != null)
             {
                 gConsoleText.Remove(0, gConsoleText.Length);
-                gStartSearchIndex = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ".Length + 1;
+                gStartSearchIndex = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ".Length;
                 gConsoleText.Append(@"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ");
             }
         }
@@ -267,13 +267,14 @@ namespace SolreRen.Controls
             base.OnResize(e);
             Graphics g = this.CreateGraphics();
             SizeF Size = g.MeasureString("abcdefhilklmonpqstøæå012346789", this.Font);
+            g.Dispose();
             int SingleLineHeigth = (int)Size.Height;
             int NewMaxLines = this.Height / SingleLineHeigth;
             if (NewMaxLines < gMaxLines)
             {
                 ClearText();
             }
-            else if (gLinesAdded > NewMaxLines)
+            else if (gLinesAdded > gMaxLines)
             {
                 gLinesAdded = gMaxLines;
             }
@@ -318,8 +319,8 @@ namespace SolreRen.Controls
 
                     if (char1 == '\\' && chara == 'c' && charb == 'f')
                     {
-                        // Remove the found "{\cf<Number>" 
-                        int NumberOfCharsToRemove = (i + 13) - gStartSearchIndex;
+                        // Remove the first line up to the end of the found "\cf<Number>\par\r\n " that ends it
+                        int NumberOfCharsToRemove = (i + 12) - gStartSearchIndex;
                         gConsoleText.Remove(gStartSearchIndex, NumberOfCharsToRemove);
                         break;
                     }
@@ -332,6 +333,14 @@ namespace SolreRen.Controls
 
         } // InternalAddLine()
 
+
+        /// <summary>
+        /// The text as rich text source: a backslash or brace in it would be read as rich text markup
+        /// </summary>
+        private static string RtfText(String Text)
+        {
+            return Text.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}");
+        }
 
         private void InternalText(String LineText)
         {

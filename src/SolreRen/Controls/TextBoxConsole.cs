@@ -235,17 +235,18 @@ namespace SolreRen.Controls
             // Measures the height of one line in the text box's font, since the Font property
             // forwards to it.
             System.Drawing.SizeF MStr = Gfx.MeasureString("abcdefhilklmonpqstøæå012346789", Font);
+            Gfx.Dispose();
 
             int LineHeight = (int)MStr.Height;
             // For example, a height of 224 and a line height of 15 gives 14 lines.
             int Linecnt = this.Height / LineHeight;
 
             // Shrinking below the previous capacity clears the whole box. Otherwise, a counter
-            // above the new count is set back to the old capacity, which is no larger than the new
-            // one.
+            // above the old capacity, which the box holds at most, is set back to it so the new
+            // room fills.
             if (Linecnt < gMaxLines)
                 ClearText();
-            else if (gLinesAdded > Linecnt)
+            else if (gLinesAdded > gMaxLines)
                 gLinesAdded = gMaxLines;
 
             gMaxLines = Linecnt;

@@ -53,9 +53,9 @@ namespace SolreRen.GlobalHotKeys
             cbAlt.CheckedChanged += cbSomeSettingChanged;
             
             
-            // Item i is (Keys)i as text, so SelectedIndex doubles as the numeric key value; only
-            // numbers below the count of named Keys members get an item.
-            int Count = Enum.GetValues(typeof(Keys)).Length;
+            // Item i is (Keys)i as text, so SelectedIndex doubles as the numeric key value; every key
+            // code up to the highest, OemClear, gets an item.
+            int Count = (int)Keys.OemClear + 1;
             
             combobox.SuspendLayout();
             combobox.Items.Clear();

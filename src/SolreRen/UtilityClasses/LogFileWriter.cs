@@ -110,6 +110,10 @@ namespace SolreRen.UtilityClasses
                 }
                 else
                 {
+                    if (gLogBuffer == null)
+                    {
+                        gLogBuffer = new List<string>();
+                    }
                     gLogBuffer.Add(NewLine);
                 }
             }
@@ -151,6 +155,10 @@ namespace SolreRen.UtilityClasses
                 }
                 else
                 {
+                    if (gLogBuffer == null)
+                    {
+                        gLogBuffer = new List<string>();
+                    }
                     gLogBuffer.Add(NewLine);
                 }
             }
@@ -212,6 +220,7 @@ namespace SolreRen.UtilityClasses
                 gFileStream = new StreamWriter(NewFileName, true);
                 gFileStream.AutoFlush = true;
                 gLastDayOfFileLog = DateTime.Now.Day;
+                gFatalError = false;
                 WriteOutLogBuffer();
             }
             catch

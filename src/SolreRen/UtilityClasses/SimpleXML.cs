@@ -22,12 +22,14 @@ namespace SolreRen.UtilityClasses
         private String gReturnFailedString;
         private char gSplitterChar;
         private char gFakeNewLineChar;
+        private char gFakeQuoteChar; // stands for '"' in the content, as gFakeNewLineChar does for '\n'
         private bool gAllowNullReturn;
 
         public SimpleXML()
         {
             gSplitterChar = '\n';
             gFakeNewLineChar = '\f';
+            gFakeQuoteChar = '\v';
             gReturnFailedString = "";
             gAllowNullReturn = false;
             gContentList = new List<stSXMLLine>();
@@ -97,7 +99,7 @@ namespace SolreRen.UtilityClasses
             ItemCount = 0;
             for (int i = 0; i < Lines.Length; i++)
             {
-                if (Lines[i].Length > 5)
+                if (Lines[i].Length >= 5) // a="b" is the shortest item
                 {
                     LineNumber = AddLine();
 
@@ -172,7 +174,7 @@ namespace SolreRen.UtilityClasses
                 {
                     if (gContentList[LineNumber].Items[i].Name == ItemName)
                     {
-                        return gContentList[LineNumber].Items[i].Text.Replace(gFakeNewLineChar, '\n');
+                        return gContentList[LineNumber].Items[i].Text.Replace(gFakeNewLineChar, '\n').Replace(gFakeQuoteChar, '"');
                     }
                 }
             }
@@ -192,7 +194,11 @@ namespace SolreRen.UtilityClasses
 
             TempString = ItemText.Replace('\r', ' ');
             TempString = TempString.Replace('\n', gFakeNewLineChar);
+            // A '"' would end the item's text when the line is read back
+            TempString = TempString.Replace('"', gFakeQuoteChar);
 
+            // Stored trimmed, so looked for trimmed
+            ItemName = ItemName.Trim();
             iItemHash = ItemName.GetHashCode();
 
             for (int i = 0; i < gContentList[LineNumber].Items.Count; i++)

@@ -125,7 +125,8 @@ namespace SolreRen.UtilityClasses
             SampleTime = (int)MyTime.TotalSeconds;
 
             // check for error
-            if (gEndSample.Sample == 0 || gStartSample.Sample == 0 || SampleTime == 0)
+            // A start at zero bytes is where every download begins
+            if (gEndSample.Sample == 0 || SampleTime == 0)
             {
                 return gLastBytesPrSec;
             }

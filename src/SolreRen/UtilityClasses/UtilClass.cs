@@ -118,7 +118,7 @@ namespace SolreRen.UtilityClasses
 
             for (int i = 0; i < VersionParts.Length; i++)
             {
-                if (!IsDigitOnly(VersionParts[i]))
+                if (VersionParts[i].Length == 0 || !IsDigitOnly(VersionParts[i]))
                 {
                     return false;
                 }
@@ -231,7 +231,7 @@ namespace SolreRen.UtilityClasses
                 koma = strMegaByte.IndexOf('.');
             }
             
-            if (koma + 2 >= strMegaByte.Length)
+            if (koma == -1 || koma + 2 >= strMegaByte.Length)
             {
                 return strMegaByte + " Mb`s";
             }
