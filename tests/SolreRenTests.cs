@@ -45,7 +45,7 @@ namespace Tests
                 string lDead = "http://127.0.0.1:" + DataTransferTests.FreePort() + "/x.txt";
                 Assert.Equal(WebUpdateCheck.UpdateCheckDone.NewExeUpdate, CheckForUpdate("1.0.0.0", lDead, lServer.Url("/stable.txt")));
                 Assert.Equal(WebUpdateCheck.UpdateCheckDone.ErrorCheckForUpdate, CheckForUpdate("1.0.0.0", lDead));
-                //The same check object asked again, as the program's later checks do
+                //The same check object started a second time
                 WebUpdateCheck lAgain = new WebUpdateCheck { CurrentVersionNumber = new ExVersion(new Version("1.0.0.0"), false), UpdateURLs = new[] { lServer.Url("/stable.txt") } };
                 WebUpdateCheck.UpdateCheckDone lAgainResult = WebUpdateCheck.UpdateCheckDone.ErrorCheckForUpdate;
                 AutoResetEvent lAgainDone = new AutoResetEvent(false);
