@@ -86,7 +86,19 @@ namespace Tests
             ProgramTests.LoadProgramData();
             LocalDB.StationList.Clear();
             LocalDB.ErrorInList = true;
-            ListUpdater Updater = new ListUpdater(CheckForUpdates()) { ForceRadioListUpdate = true };
+            // Update information whose first station list address doesn't answer: the stand-in's comes next
+            string Information = Encoding.UTF8.GetString(Download("http://www.vendor.example/AutoUpdateFiles/RadioStreamPlayer_Update_v6.txt"))
+                .Replace("StationListDownloadUrl: ", "StationListDownloadUrl: http://127.0.0.1:" + DataTransferTests.FreePort() + "/StationList.zip|");
+            WebUpdateCheck Check = new WebUpdateCheck { CurrentVersionNumber = new ExVersion(new Version("6.0.0.0"), false) };
+            using (LoopbackHttpServer Server = new LoopbackHttpServer(Context => LoopbackHttpServer.Answer(Context, Information)))
+            {
+                bool Checked = false;
+                Check.UpdateURLs = new[] { Server.Url("/update.txt") };
+                Check.cbDoneWithCheck = (Status, iCheck) => Checked = true;
+                Check.StartUpdateCheck();
+                WaitFor(() => Checked);
+            }
+            ListUpdater Updater = new ListUpdater(Check) { ForceRadioListUpdate = true };
             // The updater ends with a message box: closed as soon as it is open
             System.Windows.Forms.Timer CloseMessages = new System.Windows.Forms.Timer { Interval = 100 };
             CloseMessages.Tick += (sender, e) =>

@@ -229,7 +229,8 @@ namespace Radio_Stream_Player
 		{
 			if ( gLastUpdateUrlIndex < gUrlTempList.Length )
 			{
-				gWebDownloader.Download( gUrlTempList[ gLastUpdateUrlIndex ] );
+				// The next address, to a file as the first one: the list is read from LocalFile
+				gWebDownloader.DownloadFile( gUrlTempList[ gLastUpdateUrlIndex ], RSPUtils.GetRandomTempFile() );
 				gLastUpdateUrlIndex++;
 			}
 			else
