@@ -128,6 +128,8 @@ namespace Tests
             {
                 using (TcpClient lPeer = new TcpClient("127.0.0.1", lPort))
                 {
+                    //As a client does, it answers once the server's greeting has come
+                    lPeer.GetStream().Read(new byte[4096], 0, 4096);
                     byte[] lHeader = System.Text.Encoding.ASCII.GetBytes(Header);
                     lPeer.GetStream().Write(lHeader, 0, lHeader.Length);
                     Assert.True(lDisconnected.WaitOne(10000));
