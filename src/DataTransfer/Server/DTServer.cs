@@ -201,6 +201,8 @@ namespace DataTransfer.Server
             {
                 gCleanIdleThread.Abort();
             }
+            //The clients' threads remove themselves from the list as they are disconnected, under its lock
+            Monitor.Enter(gClientList);
             for (int i = 0; i < gClientList.Count;i++)
             {
                 gClientList[i].Disconnect();
@@ -211,6 +213,7 @@ namespace DataTransfer.Server
                 gTcpListener.Stop();
             }
             gClientList.Clear();
+            Monitor.Exit(gClientList);
             gTcpListener = null;
             gCleanIdleThread = null;
             gListenThread = null;
