@@ -399,7 +399,7 @@ namespace AppErrorReport
                 return;
             }
 
-            foreach(string File in FileNames)
+            foreach (string File in FileNames)
             {
                 try
                 {
