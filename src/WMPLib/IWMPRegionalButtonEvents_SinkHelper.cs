@@ -6,9 +6,6 @@
  * no event carries arguments. ClassInterfaceType.None means COM reaches the object only through
  * the interfaces it implements.
  */
-using System;
-using WMPLib;
-
 namespace WMPLib
 {
     // This class will help with the event handling for the IWMPRegionalButtonEvents interface.
@@ -37,7 +34,7 @@ namespace WMPLib
         /// </summary>
         public int m_dwCookie;
 
-        // Implemetation for interface members.
+        // Implementation of the interface members.
         public void onkeyup()
         {
             // A null delegate means no handler is registered, and the event is ignored instead of

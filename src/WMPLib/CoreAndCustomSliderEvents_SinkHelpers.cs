@@ -7,14 +7,6 @@
  * Handlers are attached by assigning these fields after construction, and nothing in either class
  * connects a helper to the control or reads its cookie field.
  */
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using System.Management;
-using Microsoft.Win32;
-using WMPLib;    // Needs to reference windowsmediaplayer/wmp.dll - ActiveX control
-using System.Net.NetworkInformation;
-using System.Security.Cryptography;
-
 namespace WMPLib
 {
     /// <summary>

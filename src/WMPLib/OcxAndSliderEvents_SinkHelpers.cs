@@ -8,11 +8,7 @@
  * takes effect from the next notification after it is stored. Each sink also holds an integer
  * cookie that starts at zero.
  */
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using System.Security;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace WMPLib
 {
