@@ -91,7 +91,6 @@ namespace AppErrorReport
         public static stErrorReport[] GetErrorReportsFromSXML(ref SimpleXML Doc)
         {
             stErrorReport NewErrorReport = new stErrorReport();
-            NewErrorReport = new stErrorReport();
             List<stErrorReport> ReturnValues = new List<stErrorReport>();
             for (int Index = 0; Index < Doc.Count; Index++)
             {
@@ -189,7 +188,7 @@ namespace AppErrorReport
 
             return Doc.ToString(); //Gir tilbake det doc'en er av data som en string, klar for fil.
         }
-        internal static void GetSXMLString(ref SimpleXML Doc, stErrorReport ErrorReport)
+        internal static void AddErrorReportToSXML(ref SimpleXML Doc, stErrorReport ErrorReport)
         {
             int LineNumber = Doc.AddLine(); //Metoden returnerer den nye linjen sånn at du kan legge inn data i den.
 

@@ -118,7 +118,7 @@ namespace AppErrorReport
                       gContentList[LineNumber].Items[ItemIndex].Name == ItemName)
                 {
                     // This to make the new line be store in an unaccepted char to splith things at, and the get functions knows what hell they will do.
-                    return gContentList[LineNumber].Items[ItemIndex].Text.Replace((char)gFakeNewLineChar, '\n').Replace(gFakeQuoteChar, '"');
+                    return gContentList[LineNumber].Items[ItemIndex].Text.Replace(gFakeNewLineChar, '\n').Replace(gFakeQuoteChar, '"');
                 }
             }
             return gReturnFailedString; //Item ble ikke funnet.
@@ -129,7 +129,7 @@ namespace AppErrorReport
             if (LineNumber >= gContentList.Count) { return; } //Hvis ugyldig Line number, skal den ikke skrive det.
 
             ItemText = ItemText.Replace('\r', ' '); //Fjerner '\r'
-            ItemText = ItemText.Replace('\n', (char)gFakeNewLineChar); //Fjerner '\n', problemer med strenger som har flere linjer.
+            ItemText = ItemText.Replace('\n', gFakeNewLineChar); //Fjerner '\n', problemer med strenger som har flere linjer.
             ItemText = ItemText.Replace('"', gFakeQuoteChar); //A '"' would end the item's text when the line is read back.
 
             int ItemNameHash = ItemName.GetHashCode();

@@ -365,7 +365,7 @@ namespace AppErrorReport
                 {
                     if (AppErrorReportFile.IsValidErrorReport(ErrorReports[i]))
                     {
-                        AppErrorReportFile.GetSXMLString(ref gSXMLErrorReports, ErrorReports[i]);
+                        AppErrorReportFile.AddErrorReportToSXML(ref gSXMLErrorReports, ErrorReports[i]);
                     }
                 }
             }
