@@ -46,7 +46,7 @@ public class DTClient : IDisposable
 		// Used to show some form of progress when doing larger file tansfers
 		public delegate void OnProgressChange(int CurPos, int TotalSize);
 
-		byte[] gConstBuffer;
+		byte[] gReceiveBuffer;
 
 		/// <summary>
 		/// The client constructor
@@ -99,7 +99,7 @@ public class DTClient : IDisposable
 						gTcpClient.Connect( ServerName,  Port);
 						gNetworkStream = gTcpClient.GetStream();
 
-						gConstBuffer = new byte[ gTcpClient.ReceiveBufferSize];
+						gReceiveBuffer = new byte[ gTcpClient.ReceiveBufferSize];
 
 						gWaitForDataThread = new Thread( new ThreadStart( WaitForData ) );
 						gWaitForDataThread.Name = "DTClient - Wait for Data";
@@ -319,14 +319,14 @@ public class DTClient : IDisposable
 										ToSend = BlockSize;
 										if( (Sent+ToSend) >= pData.Length)
 											{
-												ToSend = (int)(pData.Length-Sent);
+												ToSend = pData.Length-Sent;
 											}
 										
 										gNetworkStream.Write( pData , Sent , ToSend);
 										Sent = Sent+ToSend;
 										if( ((DateTime.Now - StartTime).TotalSeconds >= 1.0f) && (eventOnProgressChange != null))
 											{
-												try{eventOnProgressChange( Sent, (int)(pData.Length) );}catch(Exception){}
+												try{eventOnProgressChange( Sent, pData.Length );}catch(Exception){}
 											}
 
 									}while(ToSend != 0);
@@ -415,8 +415,8 @@ public class DTClient : IDisposable
 
 						byte[] CompleteMsg = new byte[20];
 
-						CompleteMsg[0] = gConstBuffer[0];				
-						CompleteMsg[1] = gConstBuffer[1];
+						CompleteMsg[0] = gReceiveBuffer[0];				
+						CompleteMsg[1] = gReceiveBuffer[1];
 
 						// a read may bring only one of the two bytes asked for
 						int UsedBytes = gBytesRec;
@@ -426,7 +426,7 @@ public class DTClient : IDisposable
 								IsComplete = false;
 								for(int Index = 0 ; Index < UsedBytes ; Index++)
 									{
-										if(CompleteMsg[Index] == 33)
+										if(CompleteMsg[Index] == '!')
 											{
 												// it's a match, the size header is complete
 												IsComplete = true;
@@ -443,7 +443,7 @@ public class DTClient : IDisposable
 										CloseConnection();
 										return;									
 									}	
-								CompleteMsg[UsedBytes] = gConstBuffer[0];
+								CompleteMsg[UsedBytes] = gReceiveBuffer[0];
 								UsedBytes++;
 
 							} while( UsedBytes!= 20);
@@ -452,7 +452,7 @@ public class DTClient : IDisposable
 								CallConnectionError(Constants.eErrorDetails.ProtocolError,"Client did not send a proper message size");
 								return;
 							}
-						int TmpSize = 0;
+						int MsgSize = 0;
 						int WaitTick = gMaxWaitTime / 10;
 						int SumReceived = 0;
 
@@ -463,22 +463,22 @@ public class DTClient : IDisposable
 
 
 						int UncompressedSize;
-						TmpSize = GetIntFromString( ref CompleteMsg, UsedBytes-1,out UncompressedSize	);
-						if(TmpSize ==-1)
+						MsgSize = GetIntFromString( ref CompleteMsg, UsedBytes-1,out UncompressedSize	);
+						if(MsgSize ==-1)
 							{
 								CloseConnection();
 								return;
 							}
-						byte[] NewMsg = new byte[TmpSize];
+						byte[] NewMsg = new byte[MsgSize];
 
-						if(gBytesRec != TmpSize)
+						if(gBytesRec != MsgSize)
 							{
-								while(gNetworkStream.DataAvailable || (SumReceived != TmpSize) )
+								while(gNetworkStream.DataAvailable || (SumReceived != MsgSize) )
 									{								
-										if( (TmpSize - SumReceived) < gConstBuffer.Length )
+										if( (MsgSize - SumReceived) < gReceiveBuffer.Length )
 											{
 												
-												if(GetDataFromBuffer((int)( TmpSize - SumReceived)) == false)
+												if(GetDataFromBuffer(MsgSize - SumReceived) == false)
 												{
 													
 													CloseConnection();
@@ -489,7 +489,7 @@ public class DTClient : IDisposable
 										else
 											{
 												
-												if(GetDataFromBuffer(gConstBuffer.Length) == false)
+												if(GetDataFromBuffer(gReceiveBuffer.Length) == false)
 													{
 														
 														CloseConnection();
@@ -497,9 +497,9 @@ public class DTClient : IDisposable
 													}
 												
 											}
-										Array.Copy(gConstBuffer,0,NewMsg,SumReceived,gBytesRec);
+										Array.Copy(gReceiveBuffer,0,NewMsg,SumReceived,gBytesRec);
 										SumReceived += gBytesRec;
-										if(SumReceived == TmpSize)
+										if(SumReceived == MsgSize)
 											{
 
 												// its been read just break out
@@ -515,9 +515,9 @@ public class DTClient : IDisposable
 											}
 
 									}
-								if(SumReceived != TmpSize)
+								if(SumReceived != MsgSize)
 									{	
-										CallConnectionError(0,"Client did not finish sending all the data, got "+SumReceived+" of "+ TmpSize);
+										CallConnectionError(Constants.eErrorDetails.UnknownError,"Client did not finish sending all the data, got "+SumReceived+" of "+ MsgSize);
 										return;
 									}
 
@@ -541,7 +541,7 @@ public class DTClient : IDisposable
 									}
 									else
 									{
-										HandleGreetingMsg(Encoding.UTF8.GetString(NewMsg,0,TmpSize));
+										HandleGreetingMsg(Encoding.UTF8.GetString(NewMsg,0,MsgSize));
 									}
 							}
 							else
@@ -550,7 +550,7 @@ public class DTClient : IDisposable
 								if(SumReceived == 0 )
 									{
 										NewMsg = new byte[gBytesRec];
-										Array.Copy(gConstBuffer,NewMsg,gBytesRec);
+										Array.Copy(gReceiveBuffer,NewMsg,gBytesRec);
 									}
 
 								gStats.RealDataReceived+=NewMsg.Length;
@@ -668,7 +668,7 @@ public class DTClient : IDisposable
 							{
 								return false;
 							}
-						gBytesRec = gNetworkStream.Read(gConstBuffer , 0, MaxSize );
+						gBytesRec = gNetworkStream.Read(gReceiveBuffer , 0, MaxSize );
 						if(gBytesRec == 0)
 							{
 								return false;
@@ -713,7 +713,6 @@ public class DTClient : IDisposable
 					if(gUseCompression == true)
 						{
 							int PosOfDot = -1;
-							int TmpLength = Length;
 
 							for( int i = 0 ; i < Length ; i++)
 							{
@@ -723,13 +722,13 @@ public class DTClient : IDisposable
 								}
 							}
 
-							int Test = Convert.ToInt32( Encoding.ASCII.GetString(NewMsgSizeBuffer,0,PosOfDot));
-							UncompressedSize = Convert.ToInt32( Encoding.ASCII.GetString(NewMsgSizeBuffer,PosOfDot+1,TmpLength-(PosOfDot+1)));
-							if( (Test < 0) || (UncompressedSize < 0) )
+							int MsgSize = Convert.ToInt32( Encoding.ASCII.GetString(NewMsgSizeBuffer,0,PosOfDot));
+							UncompressedSize = Convert.ToInt32( Encoding.ASCII.GetString(NewMsgSizeBuffer,PosOfDot+1,Length-(PosOfDot+1)));
+							if( (MsgSize < 0) || (UncompressedSize < 0) )
 							{
 								throw new FormatException("Invalid message size in header");
 							}
-							return Test;
+							return MsgSize;
 
 						}
 					else

@@ -168,7 +168,7 @@ namespace DataTransfer.Cryptography
             StartPos += "<Key>=".Length;
             EndPos = RawInput.IndexOf("<\">", (StartPos + 1));
             string KeyStr = RawInput.Substring(StartPos, (EndPos - StartPos));
-            byte[] SymKey = Convert.FromBase64String(RawInput.Substring(StartPos, (EndPos - StartPos)));
+            byte[] SymKey = Convert.FromBase64String(KeyStr);
 
             return RP;
         }
@@ -186,7 +186,7 @@ namespace DataTransfer.Cryptography
 
             if (64 > RawBytes.Length)
             {
-                return gEncrypter.Encrypt(RawBytes, false);
+                return gEncrypter.Encrypt(RawBytes, DoOAEPPadding);
             }
 
             while (true)
@@ -209,7 +209,7 @@ namespace DataTransfer.Cryptography
                 {
                     TempBuffer[i] = RawBytes[CurrentPos + i];
                 }
-                EncryptedBuffer = gEncrypter.Encrypt(TempBuffer, false);
+                EncryptedBuffer = gEncrypter.Encrypt(TempBuffer, DoOAEPPadding);
                 Buffer.Write(EncryptedBuffer, 0, EncryptedBuffer.Length);
                 CurrentPos += SizeToEncrypt;
             }
@@ -227,36 +227,36 @@ namespace DataTransfer.Cryptography
             byte[] DecryptedBuffer = new byte[128];
 
             int CurrentPos = 0;
-            int SizeToEncrypt = 0;
+            int SizeToDecrypt = 0;
 
             if (128 > EncryptedBytes.Length)
             {
-                return gDecrypter.Decrypt(EncryptedBytes, false);
+                return gDecrypter.Decrypt(EncryptedBytes, DoOAEPPadding);
             }
 
             while (true)
             {
                 if (CurrentPos + 128 < EncryptedBytes.Length)
                 {
-                    SizeToEncrypt = 128;
+                    SizeToDecrypt = 128;
                 }
                 else
                 {
-                    SizeToEncrypt = EncryptedBytes.Length - CurrentPos;
-                    TempBuffer = new byte[SizeToEncrypt];
+                    SizeToDecrypt = EncryptedBytes.Length - CurrentPos;
+                    TempBuffer = new byte[SizeToDecrypt];
                 }
 
-                if (SizeToEncrypt <= 0)
+                if (SizeToDecrypt <= 0)
                 {
                     break;
                 }
-                for (int i = 0; i < SizeToEncrypt; i++)
+                for (int i = 0; i < SizeToDecrypt; i++)
                 {
                     TempBuffer[i] = EncryptedBytes[CurrentPos + i];
                 }
-                DecryptedBuffer = gDecrypter.Decrypt(TempBuffer, false);
+                DecryptedBuffer = gDecrypter.Decrypt(TempBuffer, DoOAEPPadding);
                 Buffer.Write(DecryptedBuffer, 0, DecryptedBuffer.Length);
-                CurrentPos += SizeToEncrypt;
+                CurrentPos += SizeToDecrypt;
             }
 
             byte[] ReturnBuffer = Buffer.ToArray();

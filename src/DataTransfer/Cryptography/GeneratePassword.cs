@@ -9,7 +9,6 @@
 using System;
 using System.Text;
 using System.Security.Cryptography;
-using DataTransfer.Cryptography;
 
 namespace DataTransfer.Cryptography
 {
@@ -88,18 +87,15 @@ namespace DataTransfer.Cryptography
 
             string returnPassword = null;
             
-            string tmpStr = null; 
-            Int32 genLen;
+            Int32 charIndex;
 
             if(PType == PasswordType.Hex)
             {
                 do
                 {
-                    genLen = NextRandom(0, g_HexNumList.Length);
+                    charIndex = NextRandom(0, g_HexNumList.Length);
 
-                    char ch = g_HexNumList[genLen];
-                    tmpStr = ch.ToString();
-                    returnPassword += tmpStr;
+                    returnPassword += g_HexNumList[charIndex].ToString();
                 } while (returnPassword.Length < Length);
 
                 return returnPassword;
@@ -123,19 +119,19 @@ namespace DataTransfer.Cryptography
                     // With the default sets GenList holds 26 letters, 24 symbols and 10 digits, so
                     // an index from 0 to 25 is a letter, and a second draw makes it uppercase half
                     // the time.
-                    genLen = NextRandom(0, GenList.Length);
+                    charIndex = NextRandom(0, GenList.Length);
 
                     //Uppercase
-                    if (genLen < AlfLen)
+                    if (charIndex < AlfLen)
                     {
                         if (NextRandom(0, 2) == 0)
-                            returnPassword += GenList[genLen].ToString().ToUpper();
+                            returnPassword += GenList[charIndex].ToString().ToUpper();
                         else
-                            returnPassword += GenList[genLen].ToString();
+                            returnPassword += GenList[charIndex].ToString();
                     }
                     else
                     {
-                        returnPassword += GenList[genLen].ToString();
+                        returnPassword += GenList[charIndex].ToString();
                     }
                 } while (returnPassword.Length < Length);
 

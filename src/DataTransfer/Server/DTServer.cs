@@ -231,7 +231,7 @@ namespace DataTransfer.Server
             Monitor.Enter(gClientList);
             for (int i = 0;i<gClientList.Count;i++)
             {
-                TempClient = (SrvClient)gClientList[i];
+                TempClient = gClientList[i];
                 if (TempClient.ClientID == ClientID)
                 {
                     blFound = true;
@@ -246,7 +246,7 @@ namespace DataTransfer.Server
             }
 
             //Fire the disconnect event
-            bool blRemoved = gClientList.Remove(TempClient);
+            gClientList.Remove(TempClient);
             Monitor.Exit(gClientList);
             eventOnDisconnectCallback(TempClient.ClientID, TempClient.RemoteEndPoint);
 

@@ -37,9 +37,9 @@ namespace DataTransfer.Server
         //Determans if the connection is idle
         private DateTime gLastWorkTime;
 
-        //Our constant buffer to recive data into, so it doesn't have to create a new for each packet
+        //Our receive buffer to recive data into, so it doesn't have to create a new for each packet
         //This variable is local for the thread EventWaitForData
-        private byte[] gConstBuffer;
+        private byte[] gReceiveBuffer;
         private int gBytesRec;
 
         //Determans if we use compression
@@ -61,8 +61,8 @@ namespace DataTransfer.Server
         /// <param name="pStream">The network stream to connect to</param>
         public SrvClient(TcpClient pClient, NetworkStream pStream, int ClientID)
         {
-            //Init the constant buffer
-            gConstBuffer = new byte[pClient.ReceiveBufferSize];
+            //Init the receive buffer
+            gReceiveBuffer = new byte[pClient.ReceiveBufferSize];
 
             gClient = pClient;
             gNetworkStream = pStream;
@@ -332,8 +332,8 @@ namespace DataTransfer.Server
                 //Our buffer for incoming size of the new message
                 byte[] NewMsgSizeBuffer = new byte[20];
                 //Copy our first 2 bytes to the new buffer
-                NewMsgSizeBuffer[0] = gConstBuffer[0]; //Should have no error
-                NewMsgSizeBuffer[1] = gConstBuffer[1];
+                NewMsgSizeBuffer[0] = gReceiveBuffer[0]; //Should have no error
+                NewMsgSizeBuffer[1] = gReceiveBuffer[1];
                 
                 //How many chars we got, a read may bring only one of the two bytes asked for
                 int ByteIndex = gBytesRec;
@@ -369,7 +369,7 @@ namespace DataTransfer.Server
                     }
 
                     //Add the new byte and increment
-                    NewMsgSizeBuffer[ByteIndex] = gConstBuffer[0];
+                    NewMsgSizeBuffer[ByteIndex] = gReceiveBuffer[0];
                     ByteIndex++;
 
                     //Check if its out of bufferrange to avoid an overflow
@@ -382,12 +382,12 @@ namespace DataTransfer.Server
                 }
                 while(true);
 
-                int NewMsgSize1 = 0; //Message size of the uncompressed message
-                int MaxWaitCount = 0;
-                //How many times have we waited
+                int UncompressedSize = 0; //Message size of the uncompressed message
+                int SumReceived = 0; //How many bytes of the message we have
+                //How many times to wait for more
                 int WaitCount = DTServer.gDTServerInstance.MaxWaitTime / 10;
 
-                NewMsgSize = GetIntFromString(ref NewMsgSizeBuffer, ByteIndex - 1 , out NewMsgSize1);
+                NewMsgSize = GetIntFromString(ref NewMsgSizeBuffer, ByteIndex - 1 , out UncompressedSize);
 
                 //Check if we have an error
                 if (NewMsgSize == -1)
@@ -405,12 +405,12 @@ namespace DataTransfer.Server
                 //Copy what we got from our buffer
                 if (gBytesRec != NewMsgSize)
                 {
-                    while (gClient != null && gClient.Client.Connected && MaxWaitCount != NewMsgSize)
+                    while (gClient != null && gClient.Client.Connected && SumReceived != NewMsgSize)
                     {
-                        int MaxRecv = NewMsgSize - MaxWaitCount;
-                        if (MaxRecv >= gConstBuffer.Length)
+                        int MaxRecv = NewMsgSize - SumReceived;
+                        if (MaxRecv >= gReceiveBuffer.Length)
                         {
-                            MaxRecv = gConstBuffer.Length;
+                            MaxRecv = gReceiveBuffer.Length;
                         }
                         if (GetDataFromBuffer(MaxRecv) == false)
                         {
@@ -419,8 +419,8 @@ namespace DataTransfer.Server
                         }
 
                         //Copy all the new data
-                        Array.Copy(gConstBuffer, 0, TheMessage, MaxWaitCount, gBytesRec);
-                        MaxWaitCount += gBytesRec;
+                        Array.Copy(gReceiveBuffer, 0, TheMessage, SumReceived, gBytesRec);
+                        SumReceived += gBytesRec;
 
                         if (eventSpeedUpdate != null)
                         {
@@ -428,7 +428,7 @@ namespace DataTransfer.Server
                         }
 
                         //If we already have the max data then exit the loop
-                        if (MaxWaitCount == NewMsgSize)
+                        if (SumReceived == NewMsgSize)
                         {
                             break;
                         }
@@ -445,9 +445,9 @@ namespace DataTransfer.Server
                         }
                     }
 
-                    if (MaxWaitCount != NewMsgSize)
+                    if (SumReceived != NewMsgSize)
                     {
-                        DTServer.FireOnError(gClientID, Constants.eErrorDetails.ClientToSlow, "Sent " + MaxWaitCount + " of " + NewMsgSize);
+                        DTServer.FireOnError(gClientID, Constants.eErrorDetails.ClientToSlow, "Sent " + SumReceived + " of " + NewMsgSize);
                         return;
                     }
 
@@ -464,7 +464,7 @@ namespace DataTransfer.Server
                     }
                     if (gUseCompression && gClientIsSetup)
                     {
-                        TheMessage = DecompressData(ref TheMessage , NewMsgSize1);
+                        TheMessage = DecompressData(ref TheMessage , UncompressedSize);
                     }
 
 
@@ -476,10 +476,10 @@ namespace DataTransfer.Server
                 else //We have it all
                 {
                     //Since we had the data in the buffer copy it now
-                    if (MaxWaitCount == 0)
+                    if (SumReceived == 0)
                     {
                         TheMessage = new byte[gBytesRec];
-                        Array.Copy(gConstBuffer, TheMessage, gBytesRec);
+                        Array.Copy(gReceiveBuffer, TheMessage, gBytesRec);
                     }
 
                     //Update the packet accordingly with it settings if needed
@@ -489,7 +489,7 @@ namespace DataTransfer.Server
                     }
                    if (gUseCompression)
                     {
-                       TheMessage = DecompressData(ref TheMessage, NewMsgSize1);
+                       TheMessage = DecompressData(ref TheMessage, UncompressedSize);
                    }
 
                     //Send of the message
@@ -505,29 +505,29 @@ namespace DataTransfer.Server
             {
                 if (gUseCompression)
                 {
-                    int PointIndex = -1;
-                    int PointIndex1 = Length;
+                    int DotIndex = -1;
+                    int EndMarkIndex = Length;
                     for (int i = 0; i < Length; i++)
                     {
                         if (NewMsgSizeBuffer[i] == '.')
                         {
-                            PointIndex = i;
+                            DotIndex = i;
                         }
 
                         if (NewMsgSizeBuffer[i] == '!')
                         {
-                            PointIndex1 = i;
+                            EndMarkIndex = i;
                             break;
                         }
                     }
-                    int Index0 = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, PointIndex));
-                    UncompressedSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, PointIndex + 1, PointIndex1 - (PointIndex + 1)));
-                    if (Index0 < 0 || UncompressedSize < 0)
+                    int MsgSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, 0, DotIndex));
+                    UncompressedSize = Convert.ToInt32(System.Text.Encoding.ASCII.GetString(NewMsgSizeBuffer, DotIndex + 1, EndMarkIndex - (DotIndex + 1)));
+                    if (MsgSize < 0 || UncompressedSize < 0)
                     {
                         throw new FormatException("Invalid message size in header");
                     }
 
-                    return Index0;
+                    return MsgSize;
                 }
                 else
                 {
@@ -560,7 +560,7 @@ namespace DataTransfer.Server
                 }
                 try
                 {
-                    gBytesRec = gNetworkStream.Read(gConstBuffer, 0, MaxSize);
+                    gBytesRec = gNetworkStream.Read(gReceiveBuffer, 0, MaxSize);
                 }
                 catch
                 {
@@ -574,9 +574,8 @@ namespace DataTransfer.Server
                 }
                 return true;
             }
-            catch (ThreadAbortException ErEx)
+            catch (ThreadAbortException)
             {
-                String Temp = ErEx.Message;
                 gBytesRec = 0;
                 return false;
             }

@@ -22,8 +22,7 @@ namespace DataTransfer.UdpBroadCast
 
 		public void SendString(string TheText)
 		{
-				byte[] tsba = System.Text.Encoding.UTF8.GetBytes(TheText);
-				g_Socket.SendTo(tsba, g_EndPoint);
+				g_Socket.SendTo(System.Text.Encoding.UTF8.GetBytes(TheText), g_EndPoint);
 		}
 	}
 
@@ -34,7 +33,7 @@ namespace DataTransfer.UdpBroadCast
 		UdpClient g_UdpClientListener;
 		IPEndPoint g_IPEndpoint;
 
-		public delegate void DataRecived(string ClientList, byte[] RecData);
+		public delegate void DataRecived(string SenderEndPoint, byte[] RecData);
 		internal event DataRecived m_DataRecivedCallback;
 
 		public delegate void OnError(string Error);
