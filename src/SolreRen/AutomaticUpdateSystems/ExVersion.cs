@@ -45,10 +45,9 @@ namespace SolreRen.AutomaticUpdateSystems
 
         public override bool Equals(object obj)
         {      
-            ExVersion v1 = this;
             ExVersion v2 = (ExVersion)obj;
 
-            if (v1.Version == v2.Version)
+            if (this.Version == v2.Version)
             {
                  return true;
             }

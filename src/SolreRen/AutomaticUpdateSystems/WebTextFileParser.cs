@@ -21,22 +21,22 @@ namespace SolreRen.AutomaticUpdateSystems
         {
             // Carriage returns are removed first so that CRLF and LF files split into the same
             // lines.
-            string[] tmp = RawContent.Replace("\r", "").Split('\n');
-            gItemName = new string[tmp.Length];
-            gItemText = new string[tmp.Length];
+            string[] Lines = RawContent.Replace("\r", "").Split('\n');
+            gItemName = new string[Lines.Length];
+            gItemText = new string[Lines.Length];
 
             int Seppos = 0;
-            for (int i = 0; i < tmp.Length; i++)
+            for (int i = 0; i < Lines.Length; i++)
             {
-                Seppos = tmp[i].IndexOf(Seperator);
+                Seppos = Lines[i].IndexOf(Seperator);
                 // A line without the separator leaves null at its index, and a null name never
                 // equals a non-null lookup name.
                 if (Seppos != -1)
                 {
-                    gItemName[i] = tmp[i].Substring(0, Seppos).Trim();
+                    gItemName[i] = Lines[i].Substring(0, Seppos).Trim();
                     // Only the first separator splits the line, so a value such as a URL keeps its
                     // own later colons.
-                    gItemText[i] = tmp[i].Substring(Seppos + 1).Trim();
+                    gItemText[i] = Lines[i].Substring(Seppos + 1).Trim();
                 }
 
             }

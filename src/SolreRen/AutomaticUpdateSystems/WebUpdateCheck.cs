@@ -12,9 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SolreRen.UtilityClasses;
-using System.Management;
-using SolreRen.AutomaticUpdateSystems;
-using System.Windows.Forms;
 
 namespace SolreRen.AutomaticUpdateSystems
 {
@@ -55,7 +52,7 @@ namespace SolreRen.AutomaticUpdateSystems
         /// </summary>
         private int gLastUpdateUrlIndex;
         private HttpDownloader gWebDownloader;
-        private WebTextFileParser gWTFP;
+        private WebTextFileParser gWebTextFileParser;
 
         private string[] gUpdateURLs;
 
@@ -180,7 +177,7 @@ namespace SolreRen.AutomaticUpdateSystems
         {
             // Reads from the parser built by the most recent successful download, and returns null
             // when no line carries that exact name.
-            return gWTFP.GetItemString(ItemName);
+            return gWebTextFileParser.GetItemString(ItemName);
         }
 
         public void Dispose()
@@ -204,15 +201,15 @@ namespace SolreRen.AutomaticUpdateSystems
         /// </summary>
         private void cbOnDownloadCompelete(int ClientID)
         {
-            byte[] tmp = gWebDownloader.DownloadedContent;
-            gWTFP = new WebTextFileParser(System.Text.Encoding.UTF8.GetString(tmp, 0, tmp.Length), ':');
+            byte[] Content = gWebDownloader.DownloadedContent;
+            gWebTextFileParser = new WebTextFileParser(System.Text.Encoding.UTF8.GetString(Content, 0, Content.Length), ':');
 
-            string NewStableVersion = gWTFP.GetItemString("Program Version");
-            string NewBetaVersion = gWTFP.GetItemString("Beta Program Version");
+            string NewStableVersion = gWebTextFileParser.GetItemString("Program Version");
+            string NewBetaVersion = gWebTextFileParser.GetItemString("Beta Program Version");
             // These URLs are stored before validation, so they change even when the check then
             // ends with an error.
-            gReleaseUpdateURL = gWTFP.GetItemString("Normal URL");
-            gBetaUpdateURL = gWTFP.GetItemString("Beta URL");
+            gReleaseUpdateURL = gWebTextFileParser.GetItemString("Normal URL");
+            gBetaUpdateURL = gWebTextFileParser.GetItemString("Beta URL");
 
             //stop if we have errors includeing a new version number
             if (!UtilFunctions.IsValidVersionNumber(NewStableVersion) || !UtilFunctions.IsValidVersionNumber(NewBetaVersion))

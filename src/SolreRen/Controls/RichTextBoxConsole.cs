@@ -11,7 +11,7 @@ using SolreRen.UtilityClasses;
 namespace SolreRen.Controls
 {
     /// <summary>
-    /// Summary description for TextBoxConsole.
+    /// A console that shows its lines in a RichTextBox, each line in a colour of its own.
     /// </summary>
     [ToolboxBitmap(typeof(RichTextBox))]
     [Designer(typeof(RichTextBoxConsoleDesigner))]
@@ -24,6 +24,7 @@ namespace SolreRen.Controls
         #region Globals
 
 
+        private const string gRTFDocHeader = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ";
         private const string gRTFDocEnderNewLine = "}\r\n";
         private const string gRTFDocEnder = "}";
 
@@ -255,8 +256,8 @@ namespace SolreRen.Controls
             if (gConsoleText != null)
             {
                 gConsoleText.Remove(0, gConsoleText.Length);
-                gStartSearchIndex = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ".Length;
-                gConsoleText.Append(@"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Microsoft Sans Serif;}}{\colortbl ;\red255\green0\blue0;\red0\green0\blue255;\red0\green175\blue0;\red255\green128\blue0;\red240\green210\blue210;}\fs17 ");
+                gStartSearchIndex = gRTFDocHeader.Length;
+                gConsoleText.Append(gRTFDocHeader);
             }
         }
         #endregion
@@ -312,12 +313,7 @@ namespace SolreRen.Controls
             {
                 for (int i = gStartSearchIndex + 1; i < gConsoleText.Length - 2; i++)
                 {
-                    char char2 = gConsoleText[i - 1];
-                    char char1 = gConsoleText[i];
-                    char chara = gConsoleText[i+1];
-                    char charb = gConsoleText[i+2];
-
-                    if (char1 == '\\' && chara == 'c' && charb == 'f')
+                    if (gConsoleText[i] == '\\' && gConsoleText[i+1] == 'c' && gConsoleText[i+2] == 'f')
                     {
                         // Remove the first line up to the end of the found "\cf<Number>\par\r\n " that ends it
                         int NumberOfCharsToRemove = (i + 12) - gStartSearchIndex;

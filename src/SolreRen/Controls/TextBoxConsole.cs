@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 
-using SolreRen.Controls;
 using SolreRen.UtilityClasses;
 
 namespace SolreRen.Controls

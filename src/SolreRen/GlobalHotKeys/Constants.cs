@@ -1,12 +1,5 @@
 using System;
-using System.Drawing.Design;
-using System.Design;
 using System.Windows.Forms;
-using System.Drawing.Imaging;
-using System.Drawing.Drawing2D;
-using System.ComponentModel.Design;
-using System.Runtime.CompilerServices;
-using Microsoft.Win32;
 
 
 
@@ -61,11 +54,10 @@ namespace SolreRen.GlobalHotKeys
             public override bool Equals(object obj)
             {
 
-                stHotKey HK1 = (stHotKey)this;
                 stHotKey HK2 = (stHotKey)obj;
 
-                if (HK1.Key == HK2.Key
-                    && HK1.Modifier == HK2.Modifier)
+                if (Key == HK2.Key
+                    && Modifier == HK2.Modifier)
                 {
                     return true;
                 }

@@ -38,7 +38,7 @@ namespace SolreRen.GlobalHotKeys
         IContainer components = null;
         CheckBox cbAlt;
         CheckBox cbCTRL;
-        CheckBox cbShit;
+        CheckBox cbShift;
         CheckBox cbWin;
         ComboBox combobox;
 
@@ -49,7 +49,7 @@ namespace SolreRen.GlobalHotKeys
             combobox.SelectedIndexChanged += cbSomeSettingChanged;
             cbWin.CheckedChanged += cbSomeSettingChanged;
             cbCTRL.CheckedChanged += cbSomeSettingChanged;
-            cbShit.CheckedChanged += cbSomeSettingChanged;
+            cbShift.CheckedChanged += cbSomeSettingChanged;
             cbAlt.CheckedChanged += cbSomeSettingChanged;
             
             
@@ -94,28 +94,28 @@ namespace SolreRen.GlobalHotKeys
             get
             {
                 Constants.stHotKey vStruct = new Constants.stHotKey();
-                // Flags are summed as 1 ALT, 2 CTRL, 4 cbShit and 8 Win; for example ALT plus CTRL
+                // Flags are summed as 1 ALT, 2 CTRL, 4 SHIFT and 8 Win; for example ALT plus CTRL
                 // gives 3.
-                int MoidiferNumber = 0;
+                int ModifierNumber = 0;
 
-                // calculate moidifers
+                // calculate modifiers
                 if(cbAlt.Checked)
                 {
-                    MoidiferNumber++;
+                    ModifierNumber += (int)Constants.eKeyModifiers.Alt;
                 }
                 if(cbCTRL.Checked)
                 {
-                    MoidiferNumber += 2;
+                    ModifierNumber += (int)Constants.eKeyModifiers.Control;
                 }
-                if(cbShit.Checked)
+                if(cbShift.Checked)
                 {
-                    MoidiferNumber +=4;
+                    ModifierNumber += (int)Constants.eKeyModifiers.Shift;
                 }
                 if (cbWin.Checked)
                 {
-                    MoidiferNumber += 8;
+                    ModifierNumber += (int)Constants.eKeyModifiers.Windows;
                 }
-                vStruct.Modifier = (Constants.eKeyModifiers)MoidiferNumber;
+                vStruct.Modifier = (Constants.eKeyModifiers)ModifierNumber;
                 // With no item selected this is (Keys)-1.
                 vStruct.Key = (Keys)combobox.SelectedIndex;
 
@@ -124,39 +124,37 @@ namespace SolreRen.GlobalHotKeys
             set
             {
                 gBlockEventChanges = true;
-                Constants.stHotKey valueStruct = value;
-
                 // The key's number is used directly as the list index, so it must be below the
                 // item count or ComboBox rejects it.
-                combobox.SelectedIndex = ((int)valueStruct.Key);
+                combobox.SelectedIndex = (int)value.Key;
 
                 // Every checkbox is assigned, not only the set ones, so flags left over from an
                 // earlier hotkey are cleared.
-                int ModifiersCR = (int)valueStruct.Modifier;
+                int Modifiers = (int)value.Modifier;
 
                 // ALT
-                if ((ModifiersCR & (int)Constants.eKeyModifiers.Alt) != 0)
+                if ((Modifiers & (int)Constants.eKeyModifiers.Alt) != 0)
                 {
                     cbAlt.Checked = true;
                 }
                 else cbAlt.Checked = false;
 
                 // CTRL
-                if ((ModifiersCR & (int)Constants.eKeyModifiers.Control) != 0)
+                if ((Modifiers & (int)Constants.eKeyModifiers.Control) != 0)
                 {
                     cbCTRL.Checked = true;
                 }
                 else cbCTRL.Checked = false;
                 
                 //SHIFT
-                if((ModifiersCR & (int)Constants.eKeyModifiers.Shift) != 0)
+                if((Modifiers & (int)Constants.eKeyModifiers.Shift) != 0)
                 {
-                    cbShit.Checked = true;
+                    cbShift.Checked = true;
                 }
-                else cbShit.Checked = false;
+                else cbShift.Checked = false;
 
                 //WIN
-                if((ModifiersCR & (int)Constants.eKeyModifiers.Windows) != 0)
+                if((Modifiers & (int)Constants.eKeyModifiers.Windows) != 0)
                 {
                     cbWin.Checked = true;
                 }
@@ -184,7 +182,7 @@ namespace SolreRen.GlobalHotKeys
         {
             this.cbAlt = new CheckBox();
             this.cbCTRL = new CheckBox();
-            this.cbShit = new CheckBox();
+            this.cbShift = new CheckBox();
             this.cbWin = new CheckBox();
             this.combobox = new ComboBox();
             this.SuspendLayout();
@@ -209,15 +207,15 @@ namespace SolreRen.GlobalHotKeys
             this.cbCTRL.Text = "CTRL";
             this.cbCTRL.UseVisualStyleBackColor = true;
             // 
-            // cbShit
+            // cbShift
             // 
-            this.cbShit.AutoSize = true;
-            this.cbShit.Location = new Point(115, 0);
-            this.cbShit.Name = "cbShit";
-            this.cbShit.Size = new Size(57, 17);
-            this.cbShit.TabIndex = 3;
-            this.cbShit.Text = "SHIFT";
-            this.cbShit.UseVisualStyleBackColor = true;
+            this.cbShift.AutoSize = true;
+            this.cbShift.Location = new Point(115, 0);
+            this.cbShift.Name = "cbShift";
+            this.cbShift.Size = new Size(57, 17);
+            this.cbShift.TabIndex = 3;
+            this.cbShift.Text = "SHIFT";
+            this.cbShift.UseVisualStyleBackColor = true;
             // 
             // cbWin
             // 
@@ -244,7 +242,7 @@ namespace SolreRen.GlobalHotKeys
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.combobox);
             this.Controls.Add(this.cbWin);
-            this.Controls.Add(this.cbShit);
+            this.Controls.Add(this.cbShift);
             this.Controls.Add(this.cbCTRL);
             this.Controls.Add(this.cbAlt);
             this.Name = "ShortcutKeySelector";

@@ -32,12 +32,12 @@ namespace SolreRen.UtilityClasses
         {
             // LastIndexOf gives -1 when there is no backslash, which becomes 0 and keeps the whole
             // string; "C:\music\a.mp3" gives "a.mp3". Forward slashes are not split on.
-            int loacton = FileName.LastIndexOf("\\")+1;
+            int Location = FileName.LastIndexOf("\\")+1;
             string Result;
 
-            if (loacton > 0)
+            if (Location > 0)
             {
-                Result = FileName.Substring(loacton);
+                Result = FileName.Substring(Location);
             }
             else
             {
@@ -195,7 +195,7 @@ namespace SolreRen.UtilityClasses
                 return string.Format("{0} Mb", GetDoubleString(Mbytes));
             }
 
-            Mbytes = (double)Mbytes / 1024;
+            Mbytes = Mbytes / 1024;
 
             return string.Format("{0} Gb", GetDoubleString(Mbytes));
         }
@@ -417,9 +417,7 @@ namespace SolreRen.UtilityClasses
             // An empty string has no characters to test and counts as digits only.
             for (int i = 0; i < Text.Length; i++)
             {
-                char asdf = Text[i];
-
-                if (!char.IsDigit(asdf))
+                if (!char.IsDigit(Text[i]))
                 {
                     return false;
                 }
@@ -452,9 +450,7 @@ namespace SolreRen.UtilityClasses
             // DefaultValue, so negative numbers are never parsed.
             for (int i = 0; i < Value.Length; i++)
             {
-                char asdf = Value[i];
-
-                if (!Char.IsDigit(asdf))
+                if (!Char.IsDigit(Value[i]))
                 {
                     return DefaultValue;
                 }
@@ -481,9 +477,7 @@ namespace SolreRen.UtilityClasses
             
             for (int i = 0; i < Value.Length; i++)
             {
-                char asdf = Value[i];
-
-                if (!Char.IsDigit(asdf))
+                if (!Char.IsDigit(Value[i]))
                 {
                     return DefaultValue;
                 }
