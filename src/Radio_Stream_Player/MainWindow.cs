@@ -922,7 +922,7 @@ namespace Radio_Stream_Player
                 lCurrentPlayedStationNode = gWMPWrapper.CurrentStation;
                 lCurPlayTime = DateTime.Now - gStationPlayStartTime;
                 lCurrentPlayedStationNode.TotalPlayTime = lCurrentPlayedStationNode.TotalPlayTime + lCurPlayTime;
-                LocalDB.StationList.InsertAt(lIndexOfStation, lCurrentPlayedStationNode);
+                LocalDB.StationList.ReplaceAt(lIndexOfStation, lCurrentPlayedStationNode);
             }
 
             lPlayingStationText.Text = "";

@@ -78,7 +78,7 @@ namespace Radio_Stream_Player
 
             TagsList.stTagItem NewTag = new TagsList.stTagItem(tbTagName.Text, TagType);
 
-            LocalDB.TagList.InsertAt(Index,NewTag);
+            LocalDB.TagList.ReplaceAt(Index,NewTag);
 
             BuildTagList();
         }

@@ -88,7 +88,7 @@ namespace RSP_Shared.Lists
         /// <summary>
         /// Replaces the station at a index location
         /// </summary>
-        public void InsertAt(int Index, stRadioStation Station)
+        public void ReplaceAt(int Index, stRadioStation Station)
         {
             lock (gList)
             {

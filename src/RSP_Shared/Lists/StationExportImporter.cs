@@ -73,7 +73,7 @@ namespace RSP_Shared.Lists
                 }
                 else if (Tags.GetItemType(LocalIndex) != TagType)
                 {
-                    Tags.InsertAt(LocalIndex, new TagsList.stTagItem(TagName, TagType));
+                    Tags.ReplaceAt(LocalIndex, new TagsList.stTagItem(TagName, TagType));
                     Stats.TagsUpdated++;
                 }
                 TagMap.Add(LocalIndex);
@@ -101,7 +101,7 @@ namespace RSP_Shared.Lists
                 OldStation.StationUrlLow = NewStation.StationUrlLow;
                 OldStation.StationHomePage = NewStation.StationHomePage;
                 OldStation.Tags = NewStation.Tags;
-                Stations.InsertAt(Index, OldStation);
+                Stations.ReplaceAt(Index, OldStation);
                 Stats.StationsUpdated++;
             }
 

@@ -107,7 +107,7 @@ namespace RSP_Shared.Lists
         {
             stTagItem TempItem = new stTagItem(TagName, TagType);
 
-            int Result = (int) GetItemIndex(TagName);
+            int Result = GetItemIndex(TagName);
             if (Result != -1)
             {
                 return Result;
@@ -123,11 +123,11 @@ namespace RSP_Shared.Lists
         }
 
         /// <summary>
-        /// Inserts a new tag at a Index location, this is normally used only when recieving a full tag list package
+        /// Replaces the tag at a Index location, this is normally used only when recieving a full tag list package
         /// </summary>
         /// <param name="Index">The index where to put the item</param>
         /// <param name="TagItem">The new TagItem to insert at that index</param>
-        public void InsertAt(int Index, stTagItem TagItem)
+        public void ReplaceAt(int Index, stTagItem TagItem)
         {
             lock (gList)
             {

@@ -291,7 +291,7 @@ namespace Radio_Stream_Player.EditStationList
                     {					
                         stRadioStation Sta = LocalDB.StationList.GetItem(Index);
                         Sta.Folder = TargetNode.Text;
-                        LocalDB.StationList.InsertAt(Index, Sta);
+                        LocalDB.StationList.ReplaceAt(Index, Sta);
 
                         TargetNode.Nodes.Add(gDragNode); //Add as a child to the target node
                     }
@@ -316,7 +316,7 @@ namespace Radio_Stream_Player.EditStationList
                     {
                         stRadioStation Sta = LocalDB.StationList.GetItem(Index);
                         Sta.Folder = "";
-                        LocalDB.StationList.InsertAt(Index, Sta);
+                        LocalDB.StationList.ReplaceAt(Index, Sta);
 
                         tvStationList.Nodes.Add(gDragNode); // node drops as a root node
                     }
@@ -436,7 +436,7 @@ namespace Radio_Stream_Player.EditStationList
                 }
                 else
                 {
-                    LocalDB.StationList.InsertAt(OldIndex, gSelectedStation);
+                    LocalDB.StationList.ReplaceAt(OldIndex, gSelectedStation);
                 }
 
             }
@@ -502,7 +502,7 @@ namespace Radio_Stream_Player.EditStationList
                     else
                         Sta.StationStatus = eStationStatus.Orginal;
                     tvStationList.SelectedNode = Node;
-                    LocalDB.StationList.InsertAt(Index, Sta);
+                    LocalDB.StationList.ReplaceAt(Index, Sta);
                 }
             }
             else
@@ -522,7 +522,7 @@ namespace Radio_Stream_Player.EditStationList
                 }
                 else
                 {
-                    LocalDB.StationList.InsertAt(Index, Sta);
+                    LocalDB.StationList.ReplaceAt(Index, Sta);
                 }
             }			
             ClearStationTextBoxes();
@@ -684,7 +684,7 @@ namespace Radio_Stream_Player.EditStationList
                         stRadioStation Sta = LocalDB.StationList.GetItem(Index);
                         Sta.Folder = f.FolderName;
                         Folder.Nodes[i] = Temp;
-                        LocalDB.StationList.InsertAt(Index, Sta);
+                        LocalDB.StationList.ReplaceAt(Index, Sta);
                     }
                 }
             }
