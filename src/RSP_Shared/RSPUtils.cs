@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using System.Management;
-using SolreRen.AutomaticUpdateSystems;
 using System.IO;
 using System.Diagnostics;
 using System.Collections.Generic;
 using RSP_Shared.Lists;
-using System.Security.Cryptography;
 
 namespace RSP_Shared
 {

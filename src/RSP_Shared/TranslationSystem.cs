@@ -17,7 +17,7 @@ namespace RSP_Shared
         private Version gMainLanguageListVersion = null;
         
         private string gLanguageName = null;
-        private string gLangugeFile = null;
+        private string gLanguageFile = null;
         private string gMainLanguage = null;
         private int gLanguageIndex = 0;
         
@@ -130,10 +130,10 @@ namespace RSP_Shared
         /// </summary>
         public string TranslationFile
         {
-            get { return gLangugeFile; }
+            get { return gLanguageFile; }
             set 
             { 
-                gLangugeFile = value;
+                gLanguageFile = value;
                 if (!gErrorInList)
                 {
                     gMainLanguageListVersion = GetTranslationFileVersion(value);
@@ -146,7 +146,7 @@ namespace RSP_Shared
         /// </summary>
         public void ClearAndReloadTranslations()
         {
-            if (String.IsNullOrEmpty(gLangugeFile) || File.Exists(gLangugeFile) == false)
+            if (String.IsNullOrEmpty(gLanguageFile) || File.Exists(gLanguageFile) == false)
             {
                 throw new Exception("Language file need to be set and exist");
             }
@@ -264,7 +264,7 @@ namespace RSP_Shared
                 }
             }
 
-            HashLangauge(LanguageName);
+            HashLanguage(LanguageName);
 
             if (gFullTranslationListLoaded == true)
             {
@@ -449,7 +449,7 @@ namespace RSP_Shared
         /// </summary>
         private void FastLoadLanguage()
         {
-            if (String.IsNullOrEmpty(gLangugeFile) || String.IsNullOrEmpty(gLanguageName))
+            if (String.IsNullOrEmpty(gLanguageFile) || String.IsNullOrEmpty(gLanguageName))
             {
                 throw new Exception("Language name and language file need to be set");
             }
@@ -461,7 +461,7 @@ namespace RSP_Shared
 
             string FastTranslationDir = GetFastTranslationPath();
 
-            int FileNameStart = gLangugeFile.LastIndexOf('\\');
+            int FileNameStart = gLanguageFile.LastIndexOf('\\');
             if (FileNameStart == -1)
             {
                 FileNameStart = 0;
@@ -470,28 +470,28 @@ namespace RSP_Shared
             {
                 FileNameStart++;
             }
-            int FileNameEnd = gLangugeFile.IndexOf('.', FileNameStart);
-            string FileName = gLangugeFile.Substring(FileNameStart, FileNameEnd - FileNameStart);
+            int FileNameEnd = gLanguageFile.IndexOf('.', FileNameStart);
+            string FileName = gLanguageFile.Substring(FileNameStart, FileNameEnd - FileNameStart);
 
-            FastTranslationDir += "\\FastTranslation_" + FileName + "_" + gLanguageName + ".trans";
+            string FastTranslationFile = FastTranslationDir + "\\FastTranslation_" + FileName + "_" + gLanguageName + ".trans";
 
-            if (!File.Exists(FastTranslationDir))
+            if (!File.Exists(FastTranslationFile))
             {
                 LoadEntireTranslationFile();
-                MakeFastLoadTranslationFile(FastTranslationDir, gLanguageName);
+                MakeFastLoadTranslationFile(FastTranslationFile, gLanguageName);
                 return;
             }
 
             gTranslations.Clear();
-            LoadTranslationFile(FastTranslationDir);
+            LoadTranslationFile(FastTranslationFile);
 
             if (gMainLanguageListVersion > gLanguageListVersion || gTranslations.Count == 0 || gTranslations[0].LanguageName != gLanguageName)
             {
                 LoadEntireTranslationFile();
-                MakeFastLoadTranslationFile(FastTranslationDir, gLanguageName);
+                MakeFastLoadTranslationFile(FastTranslationFile, gLanguageName);
             }
 
-            HashLangauge(gLanguageName);
+            HashLanguage(gLanguageName);
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace RSP_Shared
             int CurrentLanguageIndex = GetLanguageIndex(LanguageName);
             int MainLanguageIndex = GetLanguageIndex(gMainLanguage);
 
-            HashLangauge(LanguageName);
+            HashLanguage(LanguageName);
 
             if (CurrentLanguageIndex == MainLanguageIndex)
             {
@@ -590,10 +590,10 @@ namespace RSP_Shared
         /// </summary>
         private string GetFastTranslationPath()
         {
-            int SlashSpot = gLangugeFile.LastIndexOf('\\');
+            int SlashSpot = gLanguageFile.LastIndexOf('\\');
             if (SlashSpot == -1)
             {
-                SlashSpot = gLangugeFile.LastIndexOf('/');
+                SlashSpot = gLanguageFile.LastIndexOf('/');
             }
 
             string FastTranslationDir;
@@ -603,7 +603,7 @@ namespace RSP_Shared
             }
             else
             {
-                FastTranslationDir = gLangugeFile.Substring(0, SlashSpot) + "\\FastTranslations";
+                FastTranslationDir = gLanguageFile.Substring(0, SlashSpot) + "\\FastTranslations";
             }
 
             if (!Directory.Exists(FastTranslationDir))
@@ -632,12 +632,12 @@ namespace RSP_Shared
                         {
                             break;
                         }
-                        if (ReadString.Length <= 12)
+                        if (ReadString.Length <= "ListVersion=".Length)
                         {
                             break;
                         }
 
-                        VersionString = ReadString.Remove(0, 12);
+                        VersionString = ReadString.Remove(0, "ListVersion=".Length);
 
                         break;
                     }
@@ -653,7 +653,7 @@ namespace RSP_Shared
         /// </summary>
         private void LoadEntireTranslationFile()
         {
-            if (String.IsNullOrEmpty(gLangugeFile) || File.Exists(gLangugeFile) == false)
+            if (String.IsNullOrEmpty(gLanguageFile) || File.Exists(gLanguageFile) == false)
             {
                 throw new Exception("Language file need to be set and exist");
             }
@@ -662,7 +662,7 @@ namespace RSP_Shared
             gErrorInList = false;
             gFullTranslationListLoaded = false;
 
-            LoadTranslationFile(gLangugeFile);
+            LoadTranslationFile(gLanguageFile);
             gMainLanguageListVersion = gLanguageListVersion;
 
             if (gErrorInList == false)
@@ -670,14 +670,14 @@ namespace RSP_Shared
                 gFullTranslationListLoaded = true;
             }
 
-            HashLangauge(gMainLanguage);
+            HashLanguage(gMainLanguage);
         }
 
         /// <summary>
         /// Will hash all the items in the named language, also sets the language as having been hashed
         /// </summary>
         /// <param name="Language">The language to hash</param>
-        private void HashLangauge(string Language)
+        private void HashLanguage(string Language)
         {
             int Index = GetLanguageIndex(Language);
             if (Index == -1)

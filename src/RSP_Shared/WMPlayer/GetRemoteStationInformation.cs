@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using RSP_Shared;
 
 namespace RSP_Shared.WMPlayer
 {
@@ -183,7 +182,7 @@ namespace RSP_Shared.WMPlayer
                     return;
                 }
 
-                TitleStart += 7;
+                TitleStart += "<TITLE>".Length;
 
                 gStationTitle = ContentToParse.Substring(TitleStart, TitleEnd - TitleStart).Trim();
 
@@ -191,7 +190,7 @@ namespace RSP_Shared.WMPlayer
                 TitleEnd = TitleStart == -1 ? -1 : ContentToParse.IndexOf("/>", TitleStart);
                 if (TitleStart > -1 && TitleEnd > -1)
                 {
-                    TitleStart += 18;
+                    TitleStart += "<MoreInfo href = \"".Length;
                     gWebpageURL = ContentToParse.Substring(TitleStart, TitleEnd - TitleStart);
                     gWebpageURL = gWebpageURL.Replace('"', ' ');
                     gWebpageURL = gWebpageURL.Trim();

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.Remoting;
-using System.Threading;
-using System.Reflection;
 using WMPLib;
 using RSP_Shared.Lists;
-using RSP_Shared;
 
 namespace RSP_Shared.WMPlayer
 {
@@ -123,9 +119,8 @@ namespace RSP_Shared.WMPlayer
 			}
 			set
 			{
-				bool mute = value;
-				gWinMediaPlayer.settings.mute = mute;
-				if (mute != gWinMediaPlayer.settings.mute)
+				gWinMediaPlayer.settings.mute = value;
+				if (value != gWinMediaPlayer.settings.mute)
 				{
 					eventWMPlayerStatusChanged.Invoke(eWMPPlayerStatus.MuteChanged);
 				}
@@ -348,12 +343,12 @@ namespace RSP_Shared.WMPlayer
 			}
 			catch (Exception e)
 			{
-				AppErrorReport.SubmitError f = new AppErrorReport.SubmitError();
-				f.HostApplicationDataFolder = System.Windows.Forms.Application.CommonAppDataPath;
-				f.ApplicationName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
-				f.ApplicationVersion = new SolreRen.AutomaticUpdateSystems.ExVersion(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(), false).ToString();
-				f.CloseApplicationWhenDone = false;
-				f.AddExeception(e, "Handled exception");
+				AppErrorReport.SubmitError ErrorSubmitter = new AppErrorReport.SubmitError();
+				ErrorSubmitter.HostApplicationDataFolder = System.Windows.Forms.Application.CommonAppDataPath;
+				ErrorSubmitter.ApplicationName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
+				ErrorSubmitter.ApplicationVersion = new SolreRen.AutomaticUpdateSystems.ExVersion(System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(), false).ToString();
+				ErrorSubmitter.CloseApplicationWhenDone = false;
+				ErrorSubmitter.AddExeception(e, "Handled exception");
 				//An error here means that our windows media player control has crashed
 				//Looks like we are missing a file...
 			}
@@ -490,7 +485,7 @@ namespace RSP_Shared.WMPlayer
 			{
 				if (gLastBufferStatus == gWinMediaPlayer.network.bufferingProgress)
 				{
-					if (gBufferTimer.Interval == 100)
+					if (gBufferTimer.Interval == gBufferInternalCheck)
 					{
 						gZeroBandwidthUseTime++;
 					}
