@@ -64,23 +64,23 @@ namespace Radio_Stream_Player
             for (int i = 0; i < TopXCount; i++)
             {
 
-                ButtonRadioStation b1 = new ButtonRadioStation();
-                b1.Station = LocalDB.TopXList[i];
-                b1.AutoSize = true;
-                b1.AutoSizeMode = AutoSizeMode.GrowOnly;
-                b1.Location = new Point(0, Y);
-                b1.Name = "bTop" + i + "Station";
-                b1.Size = new Size(SmallestWidth, ButtonHight);
-                b1.TabIndex = i;
-                b1.Text = LocalDB.TopXList[i].StationName;
-                b1.UseVisualStyleBackColor = true;
-                b1.Visible = true;
-                b1.Click += new EventHandler(bPlayStation_Click);
+                ButtonRadioStation StationButton = new ButtonRadioStation();
+                StationButton.Station = LocalDB.TopXList[i];
+                StationButton.AutoSize = true;
+                StationButton.AutoSizeMode = AutoSizeMode.GrowOnly;
+                StationButton.Location = new Point(0, Y);
+                StationButton.Name = "bTop" + i + "Station";
+                StationButton.Size = new Size(SmallestWidth, ButtonHight);
+                StationButton.TabIndex = i;
+                StationButton.Text = LocalDB.TopXList[i].StationName;
+                StationButton.UseVisualStyleBackColor = true;
+                StationButton.Visible = true;
+                StationButton.Click += new EventHandler(bPlayStation_Click);
 
                 Y = Y + ButtonHight;
 
-                gTopXButtons.Add(b1);
-                Controls.Add(b1);
+                gTopXButtons.Add(StationButton);
+                Controls.Add(StationButton);
 
             }
 
@@ -139,7 +139,7 @@ namespace Radio_Stream_Player
         {
             get { return cbAllwaysOnTop.Checked; }
             set { cbAllwaysOnTop.Checked = value;
-                SetTopmost((this.Handle), value);
+                SetTopmost(this.Handle, value);
             }
         }
 
@@ -171,14 +171,14 @@ namespace Radio_Stream_Player
             string titleString = sender.ToString();
 
 
-            titleString = titleString.Substring(titleString.LastIndexOf("Text:") + 5).Trim();
+            titleString = titleString.Substring(titleString.LastIndexOf("Text:") + "Text:".Length).Trim();
 
             ePlayStation.Invoke(titleString);
 
         }
         private void cbAllwaysOnTop_CheckedChanged(object sender, EventArgs e)
         {
-            SetTopmost((this.Handle), cbAllwaysOnTop.Checked);
+            SetTopmost(this.Handle, cbAllwaysOnTop.Checked);
         }
 
         public void SetTopmost(IntPtr hwnd, bool bTopmost)

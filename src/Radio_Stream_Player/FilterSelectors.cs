@@ -59,8 +59,8 @@ namespace Radio_Stream_Player
             {
                 if (LocalDB.TagList.GetItem(Tags[i]).TagType == TagsList.eTagType.Content)
                 {
-                    string bleh1 = LocalDB.TagList.GetItem(Tags[i]).TagName;
-                    int index = lbContentTags.Items.IndexOf(bleh1);
+                    string TagName = LocalDB.TagList.GetItem(Tags[i]).TagName;
+                    int index = lbContentTags.Items.IndexOf(TagName);
                     lbContentTags.SetSelected(index, true);
                 }
             }
@@ -69,8 +69,8 @@ namespace Radio_Stream_Player
             {
                 if (LocalDB.TagList.GetItem(Tags[i]).TagType == TagsList.eTagType.Language)
                 {
-                    string bleh1 = LocalDB.TagList.GetItem(Tags[i]).TagName;
-                    int index = lbLangTags.Items.IndexOf(bleh1);
+                    string TagName = LocalDB.TagList.GetItem(Tags[i]).TagName;
+                    int index = lbLangTags.Items.IndexOf(TagName);
                     lbLangTags.SetSelected(index, true);                    
                 }
             }
@@ -80,38 +80,36 @@ namespace Radio_Stream_Player
 
         public List<Int16> GetSelectedContentTags()
         {
-            List<Int16> a = new List<Int16>();
+            List<Int16> SelectedTags = new List<Int16>();
 
             if (lbContentTags.Items.Count == 0)
-                return a;
+                return SelectedTags;
             
             for (int i = 0; i < lbContentTags.SelectedItems.Count; i++)
             {
-                string bleh1 =  (string)lbContentTags.SelectedItems[i];
-                Int16 bleh2 = LocalDB.TagList.GetItemIndex(bleh1);
-                a.Add(bleh2);
+                string TagName = (string)lbContentTags.SelectedItems[i];
+                SelectedTags.Add(LocalDB.TagList.GetItemIndex(TagName));
             }
   
-           return a;
+           return SelectedTags;
         }
 
         public List<Int16> GetSelectedLanguageTags()
         {
-            List<Int16> a = new List<Int16>();
+            List<Int16> SelectedTags = new List<Int16>();
 
             if (lbLangTags.SelectedItems.Count == 0)
-                return a;
+                return SelectedTags;
 
          
 
             for (int i = 0; i < lbLangTags.SelectedItems.Count; i++)
             {
-                string bleh1 = (string)lbLangTags.SelectedItems[i];
-                Int16 bleh2 = LocalDB.TagList.GetItemIndex(bleh1);
-                a.Add(bleh2);
+                string TagName = (string)lbLangTags.SelectedItems[i];
+                SelectedTags.Add(LocalDB.TagList.GetItemIndex(TagName));
             }
 
-            return a;
+            return SelectedTags;
         }
 
         private void llReadAboutTags_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

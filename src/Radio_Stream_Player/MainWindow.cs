@@ -37,13 +37,12 @@ namespace Radio_Stream_Player
         private DesktopForm gDesktopForm;
 
         //Mini Volume Changer
-        private MiniVolumeChanger gMVC;
+        private MiniVolumeChanger gMiniVolumeChanger;
         private DateTime gStationPlayStartTime;
 
         //Start up
         private string gStartUpArg;
 
-        private TimeSpan gTempTimeSpan;
         private ToolStripMenuItem miNoticeMenuShowMainWindow;
         private ToolStripMenuItem miNoticeMenuShowDesktopForm;
         private ToolStripMenuItem miNoticeMenuMuteSound;
@@ -208,7 +207,7 @@ namespace Radio_Stream_Player
                 }
 
                 //Do normal station fill
-                LocalDB.TopXList = LocalDB.StationList.GenerateTopXList((LocalDB.AppSettings.TopXCount));
+                LocalDB.TopXList = LocalDB.StationList.GenerateTopXList(LocalDB.AppSettings.TopXCount);
 
                 if (LocalDB.AppSettings.LargeVolumeSlider)
                 {
@@ -421,8 +420,7 @@ namespace Radio_Stream_Player
                             llStationHomePage.Visible = true;
                         }
 
-                        gTempTimeSpan = DateTime.Now - gStationPlayStartTime;
-                        lPlayTimeText.Text = UtilFunctions.GetTimeSpanString(gTempTimeSpan);
+                        lPlayTimeText.Text = UtilFunctions.GetTimeSpanString(DateTime.Now - gStationPlayStartTime);
                         break;
                     }
                 case WMPWrapper.eWMPPlayerStatus.StartPlaying:
@@ -518,7 +516,7 @@ namespace Radio_Stream_Player
 
                         lPlayStatusText.Text = TranSystem.GetTranslation("GettingStationInformation");
 
-                        Text = "RadioStream Player " + TranSystem.GetTranslation("GettingStationInformation");
+                        Text = ConstTitleText + " " + TranSystem.GetTranslation("GettingStationInformation");
 
                         Update();
 
@@ -676,11 +674,11 @@ namespace Radio_Stream_Player
                 }
 
                 //Add folders
-                foreach (MenuItemRadioStation lTemp in lTempMenuItemFolders)
+                foreach (MenuItemRadioStation lFolder in lTempMenuItemFolders)
                 {
-                    if (lTemp.DropDownItems.Count != 0)
+                    if (lFolder.DropDownItems.Count != 0)
                     {
-                        miStationsToolStrip.DropDownItems.Add(lTemp);
+                        miStationsToolStrip.DropDownItems.Add(lFolder);
                     }
                 }
 
@@ -737,9 +735,9 @@ namespace Radio_Stream_Player
         private int DoesFolderExist(string FolderName, ref string[] MyList)
         {
             int lCur = 0;
-            foreach (string ltemp in MyList)
+            foreach (string lFolder in MyList)
             {
-                if (ltemp == FolderName)
+                if (lFolder == FolderName)
                 {
                     return lCur;
                 }
@@ -753,25 +751,24 @@ namespace Radio_Stream_Player
         {
             LocalDB.SetDefaultSettings();
 
-            string lOldLocalFile1 = "";
-            lOldLocalFile1 = Application.UserAppDataPath + "\\RadioStations_beta.dat";
+            string lOldBetaFile = Application.UserAppDataPath + "\\RadioStations_beta.dat";
 
-            string lLocalFile1 = Application.UserAppDataPath + "\\RadioStations.dat";
-            string lLocalFile2 = Application.UserAppDataPath + "\\RadioStations.xml";
-            string lTemp = lLocalFile1 + ".bak";
+            string lLocalFile = Application.UserAppDataPath + "\\RadioStations.dat";
+            string lLocalXmlFile = Application.UserAppDataPath + "\\RadioStations.xml";
+            string lBackupFile = lLocalFile + ".bak";
 
             //Read file if found
-            if (File.Exists(lLocalFile1))
+            if (File.Exists(lLocalFile))
             {
-                LocalDB.FileName = lLocalFile1;
+                LocalDB.FileName = lLocalFile;
             }
-            else if (File.Exists(lTemp))
+            else if (File.Exists(lBackupFile))
             {
                 //Read this
                 try
                 {
-                    File.Copy(lTemp, lLocalFile1);
-                    LocalDB.FileName = lLocalFile1;
+                    File.Copy(lBackupFile, lLocalFile);
+                    LocalDB.FileName = lLocalFile;
                 }
                 catch (Exception ex)
                 {
@@ -782,16 +779,16 @@ namespace Radio_Stream_Player
                     lNewError.CloseApplicationWhenDone = false;
                     lNewError.AddExeception(ex, "Handled exception in when trying to restore old backup");
 
-                    LocalDB.FileName = lLocalFile1;
+                    LocalDB.FileName = lLocalFile;
                     LocalDB.ErrorInList = true;
                 }
             }
-            else if (File.Exists(lOldLocalFile1))
+            else if (File.Exists(lOldBetaFile))
             {
                 try
                 {
-                    File.Copy(lOldLocalFile1, lLocalFile1);
-                    LocalDB.FileName = lLocalFile1;
+                    File.Copy(lOldBetaFile, lLocalFile);
+                    LocalDB.FileName = lLocalFile;
                 }
                 catch (Exception ex)
                 {
@@ -802,17 +799,17 @@ namespace Radio_Stream_Player
                     lNewError.CloseApplicationWhenDone = false;
                     lNewError.AddExeception(ex, "Handled exception in when trying to restore old backup");
 
-                    LocalDB.FileName = lLocalFile1;
+                    LocalDB.FileName = lLocalFile;
                     LocalDB.ErrorInList = true;
                 }
             }
-            else if (File.Exists(lLocalFile2))
+            else if (File.Exists(lLocalXmlFile))
             {
-                LocalDB.FileName = lLocalFile2;
+                LocalDB.FileName = lLocalXmlFile;
             }
             else
             {
-                LocalDB.FileName = lLocalFile1;
+                LocalDB.FileName = lLocalFile;
                 LocalDB.ErrorInList = true;
             }
 
@@ -919,7 +916,6 @@ namespace Radio_Stream_Player
             int lIndexOfStation = LocalDB.StationList.GetItemIndex(lCurrentPlayedStationNode);
             if (lIndexOfStation != -1)
             {
-                lCurrentPlayedStationNode = gWMPWrapper.CurrentStation;
                 lCurPlayTime = DateTime.Now - gStationPlayStartTime;
                 lCurrentPlayedStationNode.TotalPlayTime = lCurrentPlayedStationNode.TotalPlayTime + lCurPlayTime;
                 LocalDB.StationList.ReplaceAt(lIndexOfStation, lCurrentPlayedStationNode);
@@ -974,8 +970,6 @@ namespace Radio_Stream_Player
             gWMPWrapper.Volume = NewVolume;
 
             ctVolume.Value = NewVolume;
-
-            return;
         }
 
         private int ChangeVolume(bool Increase)
@@ -1252,35 +1246,35 @@ namespace Radio_Stream_Player
         {
             if (e.Button == MouseButtons.Left)
             {
-                if (gMVC != null)
+                if (gMiniVolumeChanger != null)
                 {
                     //we got it open, lets not do nothing
                     return;
                 }
 
                 //Open mini changer
-                gMVC = new MiniVolumeChanger(gWMPWrapper.Volume);
+                gMiniVolumeChanger = new MiniVolumeChanger(gWMPWrapper.Volume);
                 int lXPos = Cursor.Position.X;
-                int lYPos = Screen.PrimaryScreen.WorkingArea.Height - gMVC.Height;
-                gMVC.StartPosition = FormStartPosition.Manual;
-                gMVC.DesktopLocation = new Point(lXPos, lYPos);
-                gMVC.cbVolumeChanged += new MiniVolumeChanger.ParmInt(ChangeVolume);
-                gMVC.cbVolumeChangedOne += new MiniVolumeChanger.ParmBool(ChangeVolume);
-                gMVC.ShowDialog();
+                int lYPos = Screen.PrimaryScreen.WorkingArea.Height - gMiniVolumeChanger.Height;
+                gMiniVolumeChanger.StartPosition = FormStartPosition.Manual;
+                gMiniVolumeChanger.DesktopLocation = new Point(lXPos, lYPos);
+                gMiniVolumeChanger.cbVolumeChanged += new MiniVolumeChanger.ParmInt(ChangeVolume);
+                gMiniVolumeChanger.cbVolumeChangedOne += new MiniVolumeChanger.ParmBool(ChangeVolume);
+                gMiniVolumeChanger.ShowDialog();
 
-                if (gMVC != null)
+                if (gMiniVolumeChanger != null)
                 {
-                    gMVC.Dispose();
+                    gMiniVolumeChanger.Dispose();
                 }
 
-                gMVC = null;
+                gMiniVolumeChanger = null;
             }
             else if (e.Button == MouseButtons.Right)
             {
-                if (gMVC != null)
+                if (gMiniVolumeChanger != null)
                 {
-                    gMVC.Dispose();
-                    gMVC = null;
+                    gMiniVolumeChanger.Dispose();
+                    gMiniVolumeChanger = null;
                 }
             }
         }
@@ -1322,11 +1316,11 @@ namespace Radio_Stream_Player
             }
 
             gNotifyIcon.Visible = false;
-            if (gMVC != null)
+            if (gMiniVolumeChanger != null)
             {
-                gMVC.Visible = false;
-                gMVC.Dispose();
-                gMVC = null;
+                gMiniVolumeChanger.Visible = false;
+                gMiniVolumeChanger.Dispose();
+                gMiniVolumeChanger = null;
             }
 
             if (!this.Visible)
@@ -1393,12 +1387,12 @@ namespace Radio_Stream_Player
                     byte[] lDateTime = new byte[lFile.Length];
                     lFile.Read(lDateTime, 0, lDateTime.Length);
 
-                    string ltemp = System.Text.Encoding.ASCII.GetString(lDateTime, 0, lDateTime.Length);
-                    DateTime lDateWhenChecked = DateTime.Parse(ltemp.Trim());
+                    string lDateText = System.Text.Encoding.ASCII.GetString(lDateTime, 0, lDateTime.Length);
+                    DateTime lDateWhenChecked = DateTime.Parse(lDateText.Trim());
 
-                    TimeSpan lTimeSpand = DateTime.Now - lDateWhenChecked;
+                    TimeSpan lTimeSinceCheck = DateTime.Now - lDateWhenChecked;
 
-                    if (lTimeSpand.Days <= 1)
+                    if (lTimeSinceCheck.Days <= 1)
                     {
                         lFile.Close();
                         gIsDoingUpdateCheck = false;
@@ -1587,7 +1581,7 @@ namespace Radio_Stream_Player
             }
 
             //Build new top x list
-            LocalDB.TopXList = LocalDB.StationList.GenerateTopXList((LocalDB.AppSettings.TopXCount));
+            LocalDB.TopXList = LocalDB.StationList.GenerateTopXList(LocalDB.AppSettings.TopXCount);
             BuildRadioStationMenu(false);
         }
 
@@ -1598,18 +1592,18 @@ namespace Radio_Stream_Player
                 return;
             }
 
-            string ltempLocalFile = LocalDB.FileName + ".bak";
+            string lBackupFile = LocalDB.FileName + ".bak";
 
             try
             {
-                if (File.Exists(ltempLocalFile))
+                if (File.Exists(lBackupFile))
                 {
-                    UtilFunctions.DeleteFile(ltempLocalFile);
+                    UtilFunctions.DeleteFile(lBackupFile);
                 }
 
                 if (File.Exists(LocalDB.FileName))
                 {
-                    File.Move(LocalDB.FileName, ltempLocalFile);
+                    File.Move(LocalDB.FileName, lBackupFile);
                 }
                 LocalDB.WriteFile();
             }
@@ -1637,9 +1631,9 @@ namespace Radio_Stream_Player
                     {
                         UtilFunctions.DeleteFile(LocalDB.FileName);
                     }
-                    if (File.Exists(ltempLocalFile))
+                    if (File.Exists(lBackupFile))
                     {
-                        File.Move(ltempLocalFile, LocalDB.FileName);
+                        File.Move(lBackupFile, LocalDB.FileName);
                     }
                 }
                 catch
@@ -1690,10 +1684,10 @@ namespace Radio_Stream_Player
                 gDesktopForm.StayOnTop = LocalDB.AppSettings.DesktopFormAllwaysOnTop;
             }
 
-            if (gMVC != null)
+            if (gMiniVolumeChanger != null)
             {
-                gMVC.Dispose();
-                gMVC = null;
+                gMiniVolumeChanger.Dispose();
+                gMiniVolumeChanger = null;
             }
 
             int lXPos = Screen.PrimaryScreen.WorkingArea.Width - gDesktopForm.Width;

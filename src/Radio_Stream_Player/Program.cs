@@ -62,20 +62,20 @@ namespace Radio_Stream_Player
         static void UnhandledExceptionCatcher(object sender, ThreadExceptionEventArgs e)
         {
 
-            AppErrorReport.SubmitError s = new AppErrorReport.SubmitError();
+            AppErrorReport.SubmitError ErrorSubmitter = new AppErrorReport.SubmitError();
 
-            s.HostApplicationDataFolder = Application.CommonAppDataPath;
-            s.ApplicationName = Assembly.GetExecutingAssembly().GetName().Name;
-            s.ApplicationVersion = MainWindow.gAppVersion.ToString();
+            ErrorSubmitter.HostApplicationDataFolder = Application.CommonAppDataPath;
+            ErrorSubmitter.ApplicationName = Assembly.GetExecutingAssembly().GetName().Name;
+            ErrorSubmitter.ApplicationVersion = MainWindow.gAppVersion.ToString();
 
             if (e.Exception is System.OutOfMemoryException)
             {
-                s.CloseApplicationWhenDone = false;
-                s.AddExeception(e.Exception, "Handled Out of memory");
+                ErrorSubmitter.CloseApplicationWhenDone = false;
+                ErrorSubmitter.AddExeception(e.Exception, "Handled Out of memory");
 
-                string txt1 = "Out of memory";
-                string Error1 = "Your computer has run out of memory, and this made Radio Stream Player crash.";
-                MessageBox.Show(Error1, txt1);
+                string Title = "Out of memory";
+                string Message = "Your computer has run out of memory, and this made Radio Stream Player crash.";
+                MessageBox.Show(Message, Title);
 
                 System.Environment.Exit(0);
 
@@ -85,9 +85,9 @@ namespace Radio_Stream_Player
 
 
 
-            s.CloseApplicationWhenDone = true;
-            s.AddExeception(e.Exception, "UnhandledExceptionCatcher");
-            s.SendErrorReport(true);
+            ErrorSubmitter.CloseApplicationWhenDone = true;
+            ErrorSubmitter.AddExeception(e.Exception, "UnhandledExceptionCatcher");
+            ErrorSubmitter.SendErrorReport(true);
         }
     }
 }
