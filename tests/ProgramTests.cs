@@ -129,7 +129,7 @@ namespace Tests
             Settings Window = new Settings();
             Window.Show();
             Find<RadioButton>(Window, "rbMute").Checked = true;
-            Find<ShortcutKeySelector>(Window, "shortcutKeySelector1").SelectedHotKey = new SolreRen.GlobalHotKeys.Constants.stHotKey(Keys.P, SolreRen.GlobalHotKeys.Constants.eKeyModifiers.Alt);
+            Find<ShortcutKeySelector>(Window, "skHotKey").SelectedHotKey = new SolreRen.GlobalHotKeys.Constants.stHotKey(Keys.P, SolreRen.GlobalHotKeys.Constants.eKeyModifiers.Alt);
             Window.Close();
             Assert.Equal(Keys.P, LocalDB.AppSettings.HotKeyMute.Key);
             Assert.Equal(SolreRen.GlobalHotKeys.Constants.eKeyModifiers.Alt, LocalDB.AppSettings.HotKeyMute.Modifier);

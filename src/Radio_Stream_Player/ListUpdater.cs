@@ -46,9 +46,9 @@ namespace Radio_Stream_Player
 		private System.Windows.Forms.CheckBox cbUpdateTranslationList;
 		private System.Windows.Forms.Label lStatus;
 
-		public ListUpdater( WebUpdateCheck _WUC )
+		public ListUpdater( WebUpdateCheck UpdateCheck )
 		{
-			gWebUpdateCheck = _WUC;
+			gWebUpdateCheck = UpdateCheck;
 			SharedConstructor();
 		}
 		private void SharedConstructor()
@@ -110,7 +110,7 @@ namespace Radio_Stream_Player
 		/// When we call this, we want to do work that affects the GUI, so we are using delegates
 		/// </summary>
 		private delegate void UpdateTick();
-		private void OnDownloadCompelete( int ClientI )
+		private void OnDownloadCompelete( int ClientID )
 		{
 			UpdateTick d = new UpdateTick( InvokedOnDownloadCompelete );
 			Invoke( d );
@@ -132,10 +132,10 @@ namespace Radio_Stream_Player
 					gUrlStationList == null || String.IsNullOrEmpty( gUrlStationList[ 0 ] ) || // Error checking
 					gUrlTranslationList == null || String.IsNullOrEmpty( gUrlTranslationList[ 0 ] ) )
 				{
-					String ErrDownList = MainWindow.TranSystem.GetTranslation( "ListUpdateErrorWithUpdateTitle" );
+					String ErrDownTitle = MainWindow.TranSystem.GetTranslation( "ListUpdateErrorWithUpdateTitle" );
 					String ErrDownText = MainWindow.TranSystem.GetTranslation( "ListUpdateErrorWithUpdateText" );
 
-					MessageBox.Show( ErrDownText, ErrDownList );
+					MessageBox.Show( ErrDownText, ErrDownTitle );
 
 					DoneWithUpdates();
 
@@ -179,8 +179,8 @@ namespace Radio_Stream_Player
 			}
 			else if ( gCurrentTask == eCurrentTask.GettingRadioList )
 			{
-				StationExportImporter Imp = new StationExportImporter();
-				gStationUpdateStats = Imp.ReadListFromFile( gWebDownloader.LocalFile, ref LocalDB.StationList, ref LocalDB.TagList );
+				StationExportImporter Importer = new StationExportImporter();
+				gStationUpdateStats = Importer.ReadListFromFile( gWebDownloader.LocalFile, ref LocalDB.StationList, ref LocalDB.TagList );
 				File.Delete( gWebDownloader.LocalFile );
 				LocalDB.ErrorInList = LocalDB.StationList.Count == 0;
 
@@ -209,9 +209,9 @@ namespace Radio_Stream_Player
 			{
 				Byte[] WriteData = File.ReadAllBytes( gWebDownloader.LocalFile );
 				File.Delete( gWebDownloader.LocalFile );
-				MemoryStream MS = new MemoryStream( WriteData );
-				GZipStream DS = new GZipStream( MS, CompressionMode.Decompress );
-				WriteData = RSPUtils.GetStreamBytes( DS );
+				MemoryStream CompressedStream = new MemoryStream( WriteData );
+				GZipStream UnzipStream = new GZipStream( CompressedStream, CompressionMode.Decompress );
+				WriteData = RSPUtils.GetStreamBytes( UnzipStream );
 
 				string NewListContent = Encoding.UTF8.GetString( WriteData );
 

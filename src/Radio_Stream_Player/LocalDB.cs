@@ -329,8 +329,8 @@ namespace Radio_Stream_Player
                                 }
                                 else if (objXMLReader.Name == "AppSettings")
                                 {
-                                    string VerstionStr = objXMLReader.GetAttribute("RadioStationListVersion");
-                                    AppSettings.StationListVersion = UtilFunctions.GetVersionFromString(VerstionStr);
+                                    string VersionStr = objXMLReader.GetAttribute("RadioStationListVersion");
+                                    AppSettings.StationListVersion = UtilFunctions.GetVersionFromString(VersionStr);
 
                                     AppSettings.ShowDesktopForm = UtilsString.GetBoolFromString(objXMLReader.GetAttribute("ShowDesktopForm"), true);
                                     AppSettings.DesktopFormAllwaysOnTop = UtilsString.GetBoolFromString(objXMLReader.GetAttribute("DesktopFormAllwaysOnTop"), true);
@@ -345,7 +345,6 @@ namespace Radio_Stream_Player
 
                                     // Read in volume and prefered strema settings
                                     AppSettings.TopXCount = UtilsString.GetIntFromString(objXMLReader.GetAttribute("TopXCount"), 5);
-                                    AppSettings.LastVolumeSetting = UtilsString.GetIntFromString(objXMLReader.GetAttribute("LastVolumeSetting"), 50);
                                     AppSettings.LastVolumeSetting = UtilsString.GetIntFromString(objXMLReader.GetAttribute("LastVolumeSetting"), 50);
 
                                     // Read in Prefered stream quality

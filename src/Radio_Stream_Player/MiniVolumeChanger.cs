@@ -127,8 +127,7 @@ namespace Radio_Stream_Player
 
         void MiniVolumeChanger_ValueChanged(object sender, EventArgs e)
         {
-            int bleh = ctVolumeTrack.Value;             
-            eVolumeChanged.Invoke(bleh);
+            eVolumeChanged.Invoke(ctVolumeTrack.Value);
         }
 
         void MiniVolumeChanger_MouseWheel(object sender, MouseEventArgs e)

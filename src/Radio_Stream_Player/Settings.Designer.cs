@@ -48,7 +48,7 @@ namespace Radio_Stream_Player
             this.rbVolumeUp = new System.Windows.Forms.RadioButton();
             this.rbStop = new System.Windows.Forms.RadioButton();
             this.rbMute = new System.Windows.Forms.RadioButton();
-            this.shortcutKeySelector1 = new SolreRen.GlobalHotKeys.ShortcutKeySelector();
+            this.skHotKey = new SolreRen.GlobalHotKeys.ShortcutKeySelector();
             this.dgLangList = new System.Windows.Forms.DataGridView();
             this.cLangName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cLangTranslator = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -185,7 +185,7 @@ namespace Radio_Stream_Player
             this.gbGlobalHotkeys.Controls.Add(this.rbVolumeUp);
             this.gbGlobalHotkeys.Controls.Add(this.rbStop);
             this.gbGlobalHotkeys.Controls.Add(this.rbMute);
-            this.gbGlobalHotkeys.Controls.Add(this.shortcutKeySelector1);
+            this.gbGlobalHotkeys.Controls.Add(this.skHotKey);
             this.gbGlobalHotkeys.Location = new System.Drawing.Point(350, 139);
             this.gbGlobalHotkeys.Name = "gbGlobalHotkeys";
             this.gbGlobalHotkeys.Size = new System.Drawing.Size(245, 172);
@@ -235,7 +235,7 @@ namespace Radio_Stream_Player
             this.rbVolumeDwn.TabIndex = 19;
             this.rbVolumeDwn.Text = "Decrease volume";
             this.rbVolumeDwn.UseVisualStyleBackColor = true;
-            this.rbVolumeDwn.CheckedChanged += new System.EventHandler(this.rbLowerVolume_CheckedChanged);
+            this.rbVolumeDwn.CheckedChanged += new System.EventHandler(this.rbVolumeDwn_CheckedChanged);
             // 
             // rbVolumeUp
             // 
@@ -270,13 +270,13 @@ namespace Radio_Stream_Player
             this.rbMute.UseVisualStyleBackColor = true;
             this.rbMute.CheckedChanged += new System.EventHandler(this.rbMute_CheckedChanged);
             // 
-            // shortcutKeySelector1
+            // skHotKey
             // 
-            this.shortcutKeySelector1.cbValueChanged = null;
-            this.shortcutKeySelector1.Location = new System.Drawing.Point(4, 127);
-            this.shortcutKeySelector1.Name = "shortcutKeySelector1";
-            this.shortcutKeySelector1.Size = new System.Drawing.Size(228, 37);
-            this.shortcutKeySelector1.TabIndex = 14;
+            this.skHotKey.cbValueChanged = null;
+            this.skHotKey.Location = new System.Drawing.Point(4, 127);
+            this.skHotKey.Name = "skHotKey";
+            this.skHotKey.Size = new System.Drawing.Size(228, 37);
+            this.skHotKey.TabIndex = 14;
             // 
             // dgLangList
             // 
@@ -397,7 +397,7 @@ namespace Radio_Stream_Player
         private System.Windows.Forms.NumericUpDown nuTopXCount;
         private System.Windows.Forms.LinkLabel llTransHelp;
         private System.Windows.Forms.CheckBox cbLargeVolumeSlider;
-        private SolreRen.GlobalHotKeys.ShortcutKeySelector shortcutKeySelector1;
+        private SolreRen.GlobalHotKeys.ShortcutKeySelector skHotKey;
         private System.Windows.Forms.GroupBox gbGlobalHotkeys;
         private System.Windows.Forms.RadioButton rbMute;
         private System.Windows.Forms.RadioButton rbStop;

@@ -185,11 +185,11 @@ namespace Radio_Stream_Player
         {
             if (!rbMute.Checked)
             {
-                LocalDB.AppSettings.HotKeyMute = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyMute = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyMute;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyMute;
             }
         }
 
@@ -197,11 +197,11 @@ namespace Radio_Stream_Player
         {
             if (!rbStop.Checked)
             {
-                LocalDB.AppSettings.HotKeyStop = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyStop = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyStop;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyStop;
             }
         }
 
@@ -209,23 +209,23 @@ namespace Radio_Stream_Player
         {
             if (!rbVolumeUp.Checked)
             {
-                LocalDB.AppSettings.HotKeyVolumeUp = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyVolumeUp = skHotKey.SelectedHotKey;
             }
             else
             { 
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyVolumeUp; 
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyVolumeUp; 
             }
         }
 
-        private void rbLowerVolume_CheckedChanged(object sender, EventArgs e)
+        private void rbVolumeDwn_CheckedChanged(object sender, EventArgs e)
         {
             if (!rbVolumeDwn.Checked)
             {
-                LocalDB.AppSettings.HotKeyVolumeDwn = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyVolumeDwn = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyVolumeDwn;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyVolumeDwn;
             }
         }
 
@@ -233,11 +233,11 @@ namespace Radio_Stream_Player
         {
             if (!rbPlayerTop1.Checked)
             {
-                LocalDB.AppSettings.HotKeyPlayTopX1 = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyPlayTopX1 = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX1;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX1;
             }
         }
 
@@ -245,11 +245,11 @@ namespace Radio_Stream_Player
         {
             if (!rbPlayerTop2.Checked)
             {
-                LocalDB.AppSettings.HotKeyPlayTopX2 = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyPlayTopX2 = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX2;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX2;
             }
         }
 
@@ -257,11 +257,11 @@ namespace Radio_Stream_Player
         {
             if (!rbPlayerTop3.Checked)
             {
-                LocalDB.AppSettings.HotKeyPlayTopX3 = shortcutKeySelector1.SelectedHotKey;
+                LocalDB.AppSettings.HotKeyPlayTopX3 = skHotKey.SelectedHotKey;
             }
             else
             {
-                shortcutKeySelector1.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX3;
+                skHotKey.SelectedHotKey = LocalDB.AppSettings.HotKeyPlayTopX3;
             }
         }
 

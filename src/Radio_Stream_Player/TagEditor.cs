@@ -60,7 +60,6 @@ namespace Radio_Stream_Player
 
         private void bSaveTag_Click(object sender, EventArgs e)
         {
-            short Index = (short)gSelectedIndex;
             TagsList.eTagType TagType;
             
             if (rbTagSelectedContent.Checked)
@@ -78,7 +77,7 @@ namespace Radio_Stream_Player
 
             TagsList.stTagItem NewTag = new TagsList.stTagItem(tbTagName.Text, TagType);
 
-            LocalDB.TagList.ReplaceAt(Index,NewTag);
+            LocalDB.TagList.ReplaceAt(gSelectedIndex,NewTag);
 
             BuildTagList();
         }
@@ -144,7 +143,6 @@ namespace Radio_Stream_Player
             }
 
             gSelectedIndex = Index;
-            return;
         }
 
         private void rbContentTags_CheckedChanged(object sender, EventArgs e)

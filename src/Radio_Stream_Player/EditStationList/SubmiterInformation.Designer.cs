@@ -19,7 +19,7 @@ namespace Radio_Stream_Player.EditStationList
             this.lSubmiterName = new System.Windows.Forms.Label();
             this.tbSubmiterName = new System.Windows.Forms.TextBox();
             this.tbSubmiterURL = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lSubmiterWebsite = new System.Windows.Forms.Label();
             this.tbHardwareHash = new System.Windows.Forms.TextBox();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.lSyncStatus = new System.Windows.Forms.ToolStripStatusLabel();
@@ -59,14 +59,14 @@ namespace Radio_Stream_Player.EditStationList
             this.tbSubmiterURL.Size = new System.Drawing.Size(313, 20);
             this.tbSubmiterURL.TabIndex = 4;
             // 
-            // label1
+            // lSubmiterWebsite
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(9, 44);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(148, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Website of submiter (Optional)";
+            this.lSubmiterWebsite.AutoSize = true;
+            this.lSubmiterWebsite.Location = new System.Drawing.Point(9, 44);
+            this.lSubmiterWebsite.Name = "lSubmiterWebsite";
+            this.lSubmiterWebsite.Size = new System.Drawing.Size(148, 13);
+            this.lSubmiterWebsite.TabIndex = 3;
+            this.lSubmiterWebsite.Text = "Website of submiter (Optional)";
             // 
             // tbHardwareHash
             // 
@@ -100,7 +100,7 @@ namespace Radio_Stream_Player.EditStationList
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.tbHardwareHash);
             this.Controls.Add(this.tbSubmiterURL);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lSubmiterWebsite);
             this.Controls.Add(this.tbSubmiterName);
             this.Controls.Add(this.lSubmiterName);
             this.Controls.Add(this.bShare);
@@ -122,7 +122,7 @@ namespace Radio_Stream_Player.EditStationList
         private System.Windows.Forms.Label lSubmiterName;
         private System.Windows.Forms.TextBox tbSubmiterName;
         private System.Windows.Forms.TextBox tbSubmiterURL;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label lSubmiterWebsite;
         private System.Windows.Forms.TextBox tbHardwareHash;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel lSyncStatus;
