@@ -421,9 +421,9 @@ namespace Radio_Stream_Player.EditStationList
         {
             if (this.lbFoundStations.SelectedItems.Count == 0 || this.lbFoundStations.SelectedItems.Count > 1)
             {
-                String s1 = MainWindow.TranSystem.GetTranslation("FindStationCanOnlyTestOneMsg");
-                String s2 = MainWindow.TranSystem.GetTranslation("FindStationCanOnlyTestOneTitle");
-                MessageBox.Show(s1, s2);
+                String Message = MainWindow.TranSystem.GetTranslation("FindStationCanOnlyTestOneMsg");
+                String Title = MainWindow.TranSystem.GetTranslation("FindStationCanOnlyTestOneTitle");
+                MessageBox.Show(Message, Title);
                 return;
             }
             if (MainWindow.gWMPWrapper.CurrentStatus != WMPWrapper.eWMPPlayerStatus.Stopped &&
@@ -457,9 +457,9 @@ namespace Radio_Stream_Player.EditStationList
             if (this.lbFoundStations.SelectedItems.Count == 0 ||
                 this.lbFoundStations.SelectedItems.Count > 3)
             {
-                String s1 = MainWindow.TranSystem.GetTranslation("FindStationStationCanHave3LinksMsg");
-                String s2 = MainWindow.TranSystem.GetTranslation("FindStationStationCanHave3LinksTitle");
-                MessageBox.Show(s1, s2);
+                String Message = MainWindow.TranSystem.GetTranslation("FindStationStationCanHave3LinksMsg");
+                String Title = MainWindow.TranSystem.GetTranslation("FindStationStationCanHave3LinksTitle");
+                MessageBox.Show(Message, Title);
                 return;
             }
             gSelectedStationURL = new string[this.lbFoundStations.SelectedItems.Count];

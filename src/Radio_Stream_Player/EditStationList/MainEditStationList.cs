@@ -187,9 +187,9 @@ namespace Radio_Stream_Player.EditStationList
         private int DoesFolderExist(string FolderName, ref string[] MyList)
         {
             int Index = 0;
-            foreach (string s in MyList)
+            foreach (string Folder in MyList)
             {
-                if (s == FolderName)
+                if (Folder == FolderName)
                 {
                     return Index;
                 }
@@ -338,35 +338,35 @@ namespace Radio_Stream_Player.EditStationList
 
         private StationTreeNode MakeEmptyNode()
         {
-            StationTreeNode n = new StationTreeNode();
+            StationTreeNode EmptyNode = new StationTreeNode();
 
-            n.IsEmtyItem = true;
-            n.Text = "Empty Folder";
-            n.Name = "Empty Folder";
+            EmptyNode.IsEmtyItem = true;
+            EmptyNode.Text = "Empty Folder";
+            EmptyNode.Name = "Empty Folder";
 
-            return n;
+            return EmptyNode;
         }
 
         //new folder click event handler
         private void bNewFolder_Click(object sender, System.EventArgs e)
         {			
-            CreateFolder f = new CreateFolder();
-            f.CreateNewFolder = true;
-            f.CurrentFolders = gFolderList;
-            f.ShowDialog();
-            if (f.SuccefullOperation == true)
+            CreateFolder FolderDialog = new CreateFolder();
+            FolderDialog.CreateNewFolder = true;
+            FolderDialog.CurrentFolders = gFolderList;
+            FolderDialog.ShowDialog();
+            if (FolderDialog.SuccefullOperation == true)
             {
                 StationTreeNode Node = new StationTreeNode();
-                Node.Text = f.FolderName;
-                Node.Name = f.FolderName;
+                Node.Text = FolderDialog.FolderName;
+                Node.Name = FolderDialog.FolderName;
                 Node.IsFolder = true;
                 Node.Nodes.Add(MakeEmptyNode());
                 Node.ExpandAll();
                 tvStationList.Nodes.Add(Node);
 
-                gFolderList.Add(f.FolderName);
+                gFolderList.Add(FolderDialog.FolderName);
             }
-            f.CurrentFolders = null;
+            FolderDialog.CurrentFolders = null;
         }
 
         //add station click event handler
@@ -668,29 +668,29 @@ namespace Radio_Stream_Player.EditStationList
             {
                 return;
             }
-            CreateFolder f = new CreateFolder();
-            f.CurrentFolders = gFolderList;
-            f.CreateNewFolder = false;
-            f.FolderName = Folder.Text;
-            f.ShowDialog();
-            if (f.SuccefullOperation)
+            CreateFolder FolderDialog = new CreateFolder();
+            FolderDialog.CurrentFolders = gFolderList;
+            FolderDialog.CreateNewFolder = false;
+            FolderDialog.FolderName = Folder.Text;
+            FolderDialog.ShowDialog();
+            if (FolderDialog.SuccefullOperation)
             {
                 for (int i = 0; i < Folder.Nodes.Count; i++)
                 {
-                    StationTreeNode Temp = (StationTreeNode)Folder.Nodes[i];
-                    int Index = LocalDB.StationList.GetItemIndex(Temp.Text);
+                    StationTreeNode StationNode = (StationTreeNode)Folder.Nodes[i];
+                    int Index = LocalDB.StationList.GetItemIndex(StationNode.Text);
                     if (Index != -1)
                     {
                         stRadioStation Sta = LocalDB.StationList.GetItem(Index);
-                        Sta.Folder = f.FolderName;
-                        Folder.Nodes[i] = Temp;
+                        Sta.Folder = FolderDialog.FolderName;
+                        Folder.Nodes[i] = StationNode;
                         LocalDB.StationList.ReplaceAt(Index, Sta);
                     }
                 }
             }
-            Folder.Text = f.FolderName;
-            f.Dispose();
-            f = null;
+            Folder.Text = FolderDialog.FolderName;
+            FolderDialog.Dispose();
+            FolderDialog = null;
         }
 
         private void bFindStationOnSite_Click(object sender, EventArgs e)

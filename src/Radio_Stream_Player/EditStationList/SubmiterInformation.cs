@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Radio_Stream_Player.EditStationList;
 using RSP_Shared.Lists;
 using Radio_Stream_Player.Utils;
 using System.Text;

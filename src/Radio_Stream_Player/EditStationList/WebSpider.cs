@@ -64,7 +64,7 @@ namespace Radio_Stream_Player.EditStationList
         private DownloadedBytes gDownloadedBytes;
 
         private String gBaseURL;
-        private List<String> gIngoreURLEndings;
+        private List<String> gIgnoreURLEndings;
         private String[] gUrlsEndingWeAreLookingFor;
 
         public Boolean DontLeaveDomain 
@@ -161,8 +161,8 @@ namespace Radio_Stream_Player.EditStationList
             gUrlsDiscovered = new List<stUrlInformation>();
             gWebDownloaders = new stDownloader[SearchThreads];
 
-            gIngoreURLEndings = new List<string>();
-            gIngoreURLEndings.Add(".css");
+            gIgnoreURLEndings = new List<string>();
+            gIgnoreURLEndings.Add(".css");
 
             for (int i = 0; i < SearchThreads; i++)
             {
@@ -177,7 +177,7 @@ namespace Radio_Stream_Player.EditStationList
 
         public void AddExtentionIgnore(String ExtIgnore)
         {
-            gIngoreURLEndings.Add(ExtIgnore);
+            gIgnoreURLEndings.Add(ExtIgnore);
         }
 
         public void Dispose()
@@ -404,33 +404,33 @@ namespace Radio_Stream_Player.EditStationList
                     if (Index != -1)
                     {
                         Index++;
-                        int Index2 = LinkedWebsite.IndexOf('"', Index + 1);
-                        string NewURL = LinkedWebsite.Substring(Index, Index2 - Index);
+                        int EndIndex = LinkedWebsite.IndexOf('"', Index + 1);
+                        string NewURL = LinkedWebsite.Substring(Index, EndIndex - Index);
 
                         Index = NewURL.IndexOf("http://");
                         if (Index == -1)
                         {
                             continue;
                         }
-                        Index2 = NewURL.IndexOf('"', Index + 1);
-                        int Index2b = NewURL.IndexOf('\'', Index + 1);
+                        EndIndex = NewURL.IndexOf('"', Index + 1);
+                        int SingleQuoteEndIndex = NewURL.IndexOf('\'', Index + 1);
 
-                        if (Index2 == -1)
+                        if (EndIndex == -1)
                         {
-                            if (Index2b == -1)
+                            if (SingleQuoteEndIndex == -1)
                             {
                                 continue;
                             }
                         }
-                        if (Index2 == -1)
+                        if (EndIndex == -1)
                         {
-                            Index2 = Index2b;
+                            EndIndex = SingleQuoteEndIndex;
                         }
-                        if (Index2 > Index2b)
+                        if (EndIndex > SingleQuoteEndIndex)
                         {
-                            Index2 = Index2b;
+                            EndIndex = SingleQuoteEndIndex;
                         }
-                        NewURL = NewURL.Substring(Index, Index2 - Index);
+                        NewURL = NewURL.Substring(Index, EndIndex - Index);
                         CheckNewURL(NewURL, BaseURL, UrlLevel);
                     }
                 }
@@ -757,9 +757,9 @@ namespace Radio_Stream_Player.EditStationList
                 }
             }
 
-            for (int i = 0; i < gIngoreURLEndings.Count; i++)
+            for (int i = 0; i < gIgnoreURLEndings.Count; i++)
             {
-                if (URL.EndsWith(gIngoreURLEndings[i], StringComparison.OrdinalIgnoreCase))
+                if (URL.EndsWith(gIgnoreURLEndings[i], StringComparison.OrdinalIgnoreCase))
                 {
                     return eURLStatus.DontCheck;
                 }
